@@ -1,0 +1,51 @@
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Shared helpers: arena strings and 24-bit bitmaps with pixels as 0x00RRGGBB.
+internal static unsafe class T
+{
+    public static sbyte* Str(string text)
+    {
+        var bytes = System.Text.Encoding.ASCII.GetBytes(text + "\0");
+        var str = (sbyte*) Module.malloc((uint) bytes.Length);
+        System.Runtime.InteropServices.Marshal.Copy(bytes, 0, (nint) str, bytes.Length);
+        return str;
+    }
+    public static BitMap* Bmp(int w, int h, byte bits = 24)
+    {
+        var bmp = Module.BitMapCtor((BitMap*) Module.malloc(36u));
+        Module.BitMapCreate(bmp, (ushort) w, (ushort) h, bits);
+        return bmp;
+    }
+    public static BitMap* Fill(int w, int h, int rgb)
+    {
+        var bmp = Bmp(w, h);
+        for (var y = 0; y < h; y++)
+        {
+            for (var x = 0; x < w; x++)
+            {
+                Set(bmp, x, y, rgb);
+            }
+        }
+        return bmp;
+    }
+    public static void Set(BitMap* bmp, int x, int y, int rgb)
+    {
+        var p = Module.BitMapGetBits(bmp) + (y * Module.BitMapGetWidth(bmp) + x) * 3;
+        p[0] = (byte) rgb;
+        p[1] = (byte) (rgb >> 8);
+        p[2] = (byte) (rgb >> 16);
+    }
+    public static int Get(BitMap* bmp, int x, int y)
+    {
+        var p = Module.BitMapGetBits(bmp) + (y * Module.BitMapGetWidth(bmp) + x) * 3;
+        return p[0] | p[1] << 8 | p[2] << 16;
+    }
+    public static float F(void* p, int offset)
+    {
+        return *(float*) ((nint) p + offset);
+    }
+    public static int I(void* p, int offset)
+    {
+        return *(int*) ((nint) p + offset);
+    }
+}
