@@ -105,4 +105,9 @@ internal partial class Module
         stream.Dispose();
         return 1;
     }
+    public static unsafe sbyte * lstrcpyA(sbyte* p0, sbyte* p1)
+    {
+        memcpy(p0, p1, strlen(p1) + 1);
+        return p0;
+    }
 }

@@ -1087,6 +1087,12 @@ internal partial class Module
         *(float *) ((nint) pTrans + 4) *= *(float*) ((nint) self + 476);
         *(float *) pCenter *= *(float*) ((nint) self + 472);
         *(float *) ((nint) pCenter + 4) *= *(float*) ((nint) self + 476);
+        D3DXMATRIX transform;
+        D3DXMatrixTransformation2D(&transform, null, 0f, pScal, pCenter, Rot, pTrans);
+        ID3DXSpriteBegin((ID3DXSprite*) *(int *) ((nint) self + 112), 16u);
+        ID3DXSpriteSetTransform((ID3DXSprite*) *(int *) ((nint) self + 112), &transform);
+        ID3DXSpriteDraw((ID3DXSprite*) *(int *) ((nint) self + 112), pTexture, pSrc, null, null, Color);
+        ID3DXSpriteEnd((ID3DXSprite*) *(int *) ((nint) self + 112));
     }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe CUSTOMVERTEX* CustomVertexCtor(CUSTOMVERTEX* self)

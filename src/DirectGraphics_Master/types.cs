@@ -12,6 +12,7 @@ internal struct CD3DMesh { }
 internal struct CD3DMeshEx { }
 internal struct CDATA_MASTER { }
 internal struct CExplode { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 12)]
 internal struct CFile { }
 internal struct CFlush { }
 internal struct CFlush2 { }
@@ -72,6 +73,7 @@ internal struct ID3DXMesh { }
 internal struct ID3DXSprite { }
 internal struct IDirect3D9 { }
 internal struct IDirect3DDevice9 { }
+internal struct IDirect3DSurface9 { }
 internal struct IDirect3DTexture9 { }
 internal struct IDirectSound { }
 internal struct IDirectSound3DBuffer { }
@@ -85,9 +87,13 @@ internal struct SystemMenu { }
 internal struct _D3A_BUFFER { }
 internal struct _D3A_DATA { }
 internal struct _D3DCAPS9 { }
+internal struct _D3DLIGHT9 { }
+internal struct _D3DMATERIAL9 { }
+internal struct _D3DPRESENT_PARAMETERS_ { }
 internal struct _D3DSURFACE_DESC { }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 12)]
 internal struct _D3DVECTOR { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 56)]
 internal struct _D3DXFONT_DESCA { }
 internal struct _D3DXIMAGE_INFO { }
 internal struct _GUID { }

@@ -48,4 +48,24 @@ internal static unsafe class T
     {
         return *(int*) ((nint) p + offset);
     }
+    public static string Dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dgm_tests");
+    public static string Write(string name, string text)
+    {
+        System.IO.Directory.CreateDirectory(Dir);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Dir, name), text);
+        return System.IO.Path.Combine(Dir, name);
+    }
+    // a DirectGraphics with its device, sprite and font, 640x480, no window
+    public static DirectGraphics* Graphics()
+    {
+        var graphics = (DirectGraphics*) Module.malloc(516u);
+        Module.memset(graphics, 0, 516u);
+        Module.DirectGraphicsInitDevice(graphics, 640, 480);
+        Module.FrameDraws.Clear();
+        return graphics;
+    }
+    public static IDirect3DDevice9* Device(DirectGraphics* graphics)
+    {
+        return (IDirect3DDevice9*) I(graphics, 52);
+    }
 }
