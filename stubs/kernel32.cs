@@ -2,6 +2,8 @@
 // (INVALID_HANDLE_VALUE when a file cannot be opened), and the module handle.
 internal partial class Module
 {
+    static unsafe HINSTANCE__* ModuleHandle;
+
     static System.Collections.Generic.Dictionary<int, System.IO.FileStream> FileHandles = new System.Collections.Generic.Dictionary<int, System.IO.FileStream>();
     static int FileHandleNext = 4;
 
@@ -109,5 +111,13 @@ internal partial class Module
     {
         memcpy(p0, p1, strlen(p1) + 1);
         return p0;
+    }
+    public static unsafe HINSTANCE__ * GetModuleHandleA(sbyte* p0)
+    {
+        if (ModuleHandle == null)
+        {
+            ModuleHandle = (HINSTANCE__*) malloc(4u);
+        }
+        return ModuleHandle;
     }
 }

@@ -11,7 +11,7 @@ internal partial class Module
     static int ArenaTop;
     // blocks handed out and not yet freed
     public static int ArenaBlocks;
-    static System.Collections.Generic.Dictionary<uint, System.Collections.Generic.Stack<int>> ArenaFree = new System.Collections.Generic.Dictionary<uint, System.Collections.Generic.Stack<int>>();
+    static System.Collections.Generic.Dictionary<uint, System.Collections.Generic.Stack<int>> ArenaFree;
     static uint RandSeed = 1;
 
     public static unsafe void* malloc(uint p0)
@@ -24,6 +24,7 @@ internal partial class Module
                 throw new System.OutOfMemoryException("the arena below 2 GiB could not be mapped");
             }
             ArenaTop = ArenaBase;
+            ArenaFree = new System.Collections.Generic.Dictionary<uint, System.Collections.Generic.Stack<int>>();
         }
         var size = (p0 + 8 + 15) & ~15u;
         int block;

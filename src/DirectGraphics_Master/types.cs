@@ -48,8 +48,12 @@ internal struct D3DXVECTOR2 { }
 internal struct D3DXVECTOR3 { }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 internal struct D3DXVECTOR4 { }
+internal struct DIDATAFORMAT { }
 internal struct DIDEVICEINSTANCEA { }
 internal struct DIDEVICEOBJECTINSTANCEA { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
+internal struct DIPROPRANGE { }
+internal struct DIPROPHEADER { }
 internal struct DSoundBuffer { }
 internal struct DSoundBufferEX { }
 internal struct DirectGraphics { }
@@ -72,6 +76,8 @@ internal struct ID3DXFont { }
 internal struct ID3DXMesh { }
 internal struct ID3DXSprite { }
 internal struct IDirect3D9 { }
+internal struct IDirectInput8A { }
+internal struct IDirectInputDevice8A { }
 internal struct IDirect3DDevice9 { }
 internal struct IDirect3DSurface9 { }
 internal struct IDirect3DTexture9 { }
@@ -104,8 +110,11 @@ internal struct _SECURITY_ATTRIBUTES { }
 internal struct _iobuf { }
 internal struct tWAVEFORMATEX { }
 internal struct tagBITMAPINFO { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
 internal struct tagMSG { }
 internal struct tagPALETTEENTRY { }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 internal struct tagRECT { }
+// 32-bit layout but for lpfnWndProc at +8, 8 bytes wide: a code address does not fit 4 bytes
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 52)]
 internal struct tagWNDCLASSEXA { }

@@ -4,6 +4,39 @@
 // +472/+476 2D scale, +484 clear colour, +488 fps, +492 frame speed.
 internal partial class Module
 {
+    // the window that the window procedure serves
+    static unsafe CWindow* WindowObject;
+
+    // the window procedure: the window's messages go to the Appli
+    public static unsafe int CWindowWndProc(HWND__* hWnd, uint msg, uint wParam, int lParam)
+    {
+        return AppliProc((Appli*) WindowObject, hWnd, msg, wParam, lParam);
+    }
+    // CWindow::Create: registers the window class (named as the title) and makes the window, whose client
+    // area is Width x Height; +4 the window, +8 the title, +12 the instance
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public static unsafe bool CWindowCreate(CWindow* self, HINSTANCE__* hInstance, sbyte* Title, ushort Width, ushort Height)
+    {
+        WindowObject = self;
+        tagWNDCLASSEXA wc;
+        memset(&wc, 0, 52u);
+        *(int *) &wc = 52;
+        *(int *) ((nint) (&wc) + 4) = 3;
+        *(nint *) ((nint) (&wc) + 8) = (nint) (delegate*<HWND__*, uint, uint, int, int>) &CWindowWndProc;
+        *(int *) ((nint) (&wc) + 24) = (int) hInstance;
+        *(int *) ((nint) (&wc) + 44) = (int) Title;
+        RegisterClassExA(&wc);
+        tagRECT rect;
+        *(int *) &rect = 0;
+        *(int *) ((nint) (&rect) + 4) = 0;
+        *(int *) ((nint) (&rect) + 8) = Width;
+        *(int *) ((nint) (&rect) + 12) = Height;
+        AdjustWindowRect(&rect, 282001408u, 1);
+        *(int *) ((nint) self + 4) = (int) CreateWindowExA(0u, Title, Title, 282001408u, 0, 0, *(int *) ((nint) (&rect) + 8) - *(int *) &rect, *(int *) ((nint) (&rect) + 12) - *(int *) ((nint) (&rect) + 4), null, null, hInstance, null);
+        *(int *) ((nint) self + 8) = (int) Title;
+        *(int *) ((nint) self + 12) = (int) hInstance;
+        return *(int *) ((nint) self + 4) != 0;
+    }
     // DirectGraphics::InitDirect3D: Direct3D and its device for the window at +4, the size and a 2D scale of 1,
     // the sprite and the font
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -78,19 +111,73 @@ internal partial class Module
             *(int *) ((nint) self + 48) = 0;
         }
     }
-    // DirectGraphics::Run
+    // DirectGraphics::Reset: the device again with the present parameters at +56, and its back buffer
+    public static unsafe void DirectGraphicsReset(DirectGraphics* self)
+    {
+        DirectGraphicsOnInvalidate(self);
+        IDirect3DDevice9Reset((IDirect3DDevice9*) *(int *) ((nint) self + 52), (_D3DPRESENT_PARAMETERS_*) ((nint) self + 56));
+        IDirect3DSurface9* surface;
+        IDirect3DDevice9GetBackBuffer((IDirect3DDevice9*) *(int *) ((nint) self + 52), 0u, 0u, 0, &surface);
+        IDirect3DSurface9GetDesc(surface, (_D3DSURFACE_DESC*) ((nint) self + 436));
+        IDirect3DSurface9Release(surface);
+        DirectGraphicsOnRestore(self);
+    }
+    // DirectGraphics::Run: the messages, and between them a frame whenever one is due: the Appli's update,
+    // then the scene drawn; ends with WM_QUIT's wParam
     public static unsafe int afe(DirectGraphics* self)
     {
-        throw new System.NotImplementedException();
+        tagMSG msg;
+        timeBeginPeriod(1u);
+        while (true)
+        {
+            if (PeekMessageA(&msg, null, 0u, 0u, 1u) != 0)
+            {
+                if (*(uint *) ((nint) (&msg) + 4) == 18u)
+                {
+                    break;
+                }
+                TranslateMessage(&msg);
+                DispatchMessageA(&msg);
+            }
+            else if (DirectGraphicsUpdateFrameTime(self) != 0)
+            {
+                AppliUpdate((Appli*) self);
+                var device = (IDirect3DDevice9*) *(int *) ((nint) self + 52);
+                IDirect3DDevice9Clear(device, 0u, null, 3u, (uint) *(int *) ((nint) self + 484), 1f, 0u);
+                IDirect3DDevice9BeginScene(device);
+                AppliRender((Appli*) self);
+                IDirect3DDevice9EndScene(device);
+                IDirect3DDevice9Present(device, null, null, null, null);
+            }
+        }
+        timeEndPeriod(1u);
+        return *(int *) ((nint) (&msg) + 8);
     }
-    // DirectGraphics::ChangeFullScreen
+    // DirectGraphics::ChangeFullScreen: windowed and full screen in turn, at the same size
     public static unsafe void afg(DirectGraphics* self)
     {
-        throw new System.NotImplementedException();
+        *(int *) ((nint) self + 88) = *(int *) ((nint) self + 88) != 0 ? 0 : 1;
+        SetWindowLongA((HWND__*) *(int *) ((nint) self + 4), -16, *(int *) ((nint) self + 88) != 0 ? 282001408 : -1879048192);
+        DirectGraphicsReset(self);
+        SetWindowPos((HWND__*) *(int *) ((nint) self + 4), null, 0, 0, DirectGraphicsGetWidth(self), DirectGraphicsGetHeight(self), 38u);
     }
-    // DirectGraphics::SetWindowSize
+    // DirectGraphics::SetWindowSize: the window and the back buffer at the size, the 2D scale against the
+    // 640x480 that the game is drawn for
     public static unsafe void afh(DirectGraphics* self, ushort Width, ushort Height)
     {
-        throw new System.NotImplementedException();
+        *(ushort *) ((nint) self + 468) = Width;
+        *(ushort *) ((nint) self + 470) = Height;
+        *(float *) ((nint) self + 472) = Width / 640f;
+        *(float *) ((nint) self + 476) = Height / 480f;
+        *(int *) ((nint) self + 56) = Width;
+        *(int *) ((nint) self + 60) = Height;
+        DirectGraphicsReset(self);
+        tagRECT rect;
+        *(int *) &rect = 0;
+        *(int *) ((nint) (&rect) + 4) = 0;
+        *(int *) ((nint) (&rect) + 8) = Width;
+        *(int *) ((nint) (&rect) + 12) = Height;
+        AdjustWindowRect(&rect, 282001408u, 1);
+        SetWindowPos((HWND__*) *(int *) ((nint) self + 4), null, 0, 0, *(int *) ((nint) (&rect) + 8) - *(int *) &rect, *(int *) ((nint) (&rect) + 12) - *(int *) ((nint) (&rect) + 4), 6u);
     }
 }

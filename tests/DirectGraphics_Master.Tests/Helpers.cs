@@ -68,4 +68,41 @@ internal static unsafe class T
     {
         return (IDirect3DDevice9*) I(graphics, 52);
     }
+    // an Appli as the start makes it, fed by InputLine instead of standard input, with an empty queue
+    public static Appli* Appli()
+    {
+        Module.InputFromStandardInput = false;
+        Module.InputLine("");
+        var appli = Module.AppliCtor((Appli*) Module.malloc(516u));
+        Xunit.Assert.True(Module.AppliInit(appli, Module.GetModuleHandleA(null), Str("Test")));
+        tagMSG msg;
+        while (Module.PeekMessageA(&msg, null, 0u, 0u, 1u) != 0)
+        {
+        }
+        return appli;
+    }
+    // the main loop on a thread of its own: its answer, or a failure after 10 seconds
+    public static int Run(Appli* appli)
+    {
+        var result = -99;
+        var thread = new System.Threading.Thread(() => result = Module.AppliRun(appli)) { IsBackground = true };
+        thread.Start();
+        Xunit.Assert.True(thread.Join(10000), "the main loop did not end");
+        return result;
+    }
+    public static string Output(System.Action action)
+    {
+        var output = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        return output.ToString();
+    }
 }
