@@ -150,6 +150,7 @@ internal partial class Module
         memset(lpvData, 0, cbData);
         if (kind == 0)
         {
+            InputPolls++;
             foreach (var word in held)
             {
                 if (InputScanCode(word) != 0)

@@ -14,6 +14,9 @@ internal partial class Module
     // false: no reader thread; tests hand lines to InputLine themselves
     public static bool InputFromStandardInput = true;
     public static volatile System.Collections.Generic.HashSet<string> InputHeld = new System.Collections.Generic.HashSet<string>();
+    // how often the keyboard has been read: a line holds until the game has read it (at most half a second),
+    // so that lines that come together are each seen
+    static volatile int InputPolls;
 
     // one line of input: the keys held from now on, or a command
     public static unsafe void InputLine(string line)
@@ -70,6 +73,11 @@ internal partial class Module
         while ((line = System.Console.In.ReadLine()) != null)
         {
             InputLine(line);
+            var polls = InputPolls;
+            for (var waited = 0; waited < 500 && InputPolls < polls + 2; waited++)
+            {
+                System.Threading.Thread.Sleep(1);
+            }
         }
         InputHeld = new System.Collections.Generic.HashSet<string>();
         PostMessageA(InputWindow, 16u, 0u, 0);

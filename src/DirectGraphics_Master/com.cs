@@ -2710,6 +2710,8 @@ internal partial class Module
     }
     public static unsafe void SystemMenuRender(SystemMenu* self, SYSTEM_DATA* System)
     {
+        aix((D3DAnimetionMaster*) ((nint) self + 36), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
+        aix((D3DAnimetionMaster*) ((nint) self + 76), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
     }
     public static unsafe void SystemMenuApplyLight(SystemMenu* self, SYSTEM_DATA* System)
     {
@@ -2754,6 +2756,7 @@ internal partial class Module
     }
     public static unsafe void OPRender(OP* self, SYSTEM_DATA* System)
     {
+        aix((D3DAnimetionMaster*) ((nint) self + 4), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
     }
     public static unsafe void OPApplyLight(OP* self, SYSTEM_DATA* System)
     {

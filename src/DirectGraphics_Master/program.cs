@@ -135,7 +135,29 @@ internal partial class Module
         *(int *) ((nint) system + 1848) = No;
         *(int *) ((nint) system + 1852) = No;
         *(int *) ((nint) system + 1856) = 10;
-        if (!D3DFrameInit(scene, system))
+        bool loaded;
+        switch (No)
+        {
+            case 0:
+                loaded = OPInit((OP*) scene, system);
+                break;
+            case 1:
+                loaded = SystemMenuInit((SystemMenu*) scene, system);
+                break;
+            case 2:
+                loaded = CCharSelectInit((CCharSelect*) scene, system);
+                break;
+            case 3:
+                loaded = COptionInit((COption*) scene, system);
+                break;
+            case 5:
+                loaded = CResultInit((CResult*) scene, system);
+                break;
+            default:
+                loaded = D3DFrameInit(scene, system);
+                break;
+        }
+        if (!loaded)
         {
             fixed (byte* text = "The scene's data could not be loaded.\0"u8)
             {

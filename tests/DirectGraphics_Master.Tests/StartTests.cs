@@ -79,6 +79,8 @@ public unsafe class StartTests
         *(int*) ((nint) system + 1848) = 3;
         Module.AppliUpdate(appli);
         Assert.Equal(new[] { 3, 3, 10 }, new[] { T.I((void*) T.I(appli, 508), 0), T.I(system, 1852), T.I(system, 1856) });
+        *(int*) ((nint) system + 1848) = 0;
+        Module.AppliUpdate(appli);
         Assert.Equal(before, Module.ArenaBlocks);
         *(int*) ((nint) system + 1848) = -1;
         Module.AppliUpdate(appli);
