@@ -1725,7 +1725,7 @@ internal partial class Module
     }
     public static unsafe void DSoundBufferEXSetDistance(DSoundBufferEX* self, float Min, float Max)
     {
-        for (var i = 0; i < *(int *) ((nint) self + 12); i++)
+        for (var i = 0; i < *(int *) ((nint) self + 8); i++)
         {
             aly((DSoundBuffer *) (*(int *) self + i * 44), Min, Max);
         }
@@ -2638,6 +2638,12 @@ internal partial class Module
     }
     public static unsafe void GameMainRender(GameMain* self, SYSTEM_DATA* System)
     {
+        ajs((CD3DMesh *) (*(int *) ((nint) self + 24) + 52), (IDirect3DDevice9*) *(int *) ((nint) System + 4), 0, (D3DXMATRIX *) (*(int *) ((nint) self + 24) + 252));
+        for (var i = 0; i < *(int *) ((nint) self + 8); i++)
+        {
+            var character = *(int *) ((nint) self + 28 + i * 4);
+            CCharacterRender((CCharacter*) character, System, (GAME_DATA*) *(int *) ((nint) self + 4), (D3DXMATRIX *) (character + 32), (D3DXMATRIX *) (character + 32));
+        }
     }
     public static unsafe void GameMainApplyLight(GameMain* self, SYSTEM_DATA* System)
     {

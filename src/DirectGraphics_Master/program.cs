@@ -25,8 +25,8 @@ internal partial class Module
         memset(self, 0, 516u);
         return self;
     }
-    // Appli::Init: a 640x480 window and its device, DirectInput, the camera, SYSTEM_DATA, 60 frames a second,
-    // and the opening
+    // Appli::Init: a 640x480 window and its device, DirectInput, DirectSound, the camera, SYSTEM_DATA,
+    // 60 frames a second, and the opening
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool AppliInit(Appli* self, HINSTANCE__* hInstance, sbyte* Title)
     {
@@ -36,6 +36,8 @@ internal partial class Module
         }
         *(int *) ((nint) self + 496) = (int) DirectInputCtor((DirectInput*) @new(4684u));
         DirectInputCreate((DirectInput*) *(int *) ((nint) self + 496), hInstance, (HWND__*) *(int *) ((nint) self + 4));
+        *(int *) ((nint) self + 500) = (int) DirectSoundCtor((DirectSound*) @new(16u));
+        DirectSoundCreate((DirectSound*) *(int *) ((nint) self + 500), (HWND__*) *(int *) ((nint) self + 4));
         var camera = (CView*) @new(264u);
         memset(camera, 0, 264u);
         CObjectResetMatrix((CObject*) camera);
@@ -63,6 +65,11 @@ internal partial class Module
             CViewDtor((CView*) *(int *) ((nint) self + 512));
             delete((void*) *(int *) ((nint) self + 512));
         }
+        if (*(int *) ((nint) self + 500) != 0)
+        {
+            DirectSoundDtor((DirectSound*) *(int *) ((nint) self + 500));
+            delete((void*) *(int *) ((nint) self + 500));
+        }
         if (*(int *) ((nint) self + 496) != 0)
         {
             DirectInputDtor((DirectInput*) *(int *) ((nint) self + 496));
@@ -89,6 +96,9 @@ internal partial class Module
                 break;
             case 3:
                 COptionRelease((COption*) scene);
+                break;
+            case 4:
+                GameMainRelease((GameMain*) scene);
                 break;
             case 5:
                 CResultRelease((CResult*) scene);
@@ -150,6 +160,9 @@ internal partial class Module
             case 3:
                 loaded = COptionInit((COption*) scene, system);
                 break;
+            case 4:
+                loaded = GameMainInit((GameMain*) scene, system);
+                break;
             case 5:
                 loaded = CResultInit((CResult*) scene, system);
                 break;
@@ -187,6 +200,9 @@ internal partial class Module
                 break;
             case 3:
                 COptionUpdate((COption*) scene, system);
+                break;
+            case 4:
+                GameMainUpdate((GameMain*) scene, system);
                 break;
             case 5:
                 CResultUpdate((CResult*) scene, system);
@@ -238,12 +254,23 @@ internal partial class Module
                 COptionApplyLight((COption*) scene, system);
                 D3DFrameRender(scene, system);
                 break;
+            case 4:
+                GameMainApplyLight((GameMain*) scene, system);
+                GameMainRender((GameMain*) scene, system);
+                break;
             case 5:
                 CResultApplyLight((CResult*) scene, system);
                 CResultRender((CResult*) scene, system);
                 break;
         }
-        D3DFrameRenderAlpha(scene, system);
+        if (*(int *) ((nint) system + 1852) == 4)
+        {
+            GameMainRenderAlpha((GameMain*) scene, system);
+        }
+        else
+        {
+            D3DFrameRenderAlpha(scene, system);
+        }
         if (*(int *) ((nint) system + 1852) == 3)
         {
             COptionRenderText((COption*) scene, system);

@@ -54,6 +54,8 @@ internal struct DIDEVICEOBJECTINSTANCEA { }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
 internal struct DIPROPRANGE { }
 internal struct DIPROPHEADER { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 36)]
+internal struct DSBUFFERDESC { }
 internal struct DSoundBuffer { }
 internal struct DSoundBufferEX { }
 internal struct DirectGraphics { }
@@ -103,6 +105,7 @@ internal struct _D3DVECTOR { }
 internal struct _D3DXFONT_DESCA { }
 internal struct _D3DXIMAGE_INFO { }
 internal struct _GUID { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 20)]
 internal struct _MMCKINFO { }
 internal struct _MMIOINFO { }
 internal struct _OVERLAPPED { }

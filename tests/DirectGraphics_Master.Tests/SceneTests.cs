@@ -31,7 +31,7 @@ public unsafe class SceneTests
     [Fact]
     public void EveryScenesIgnoresInputWhileWaiting()
     {
-        foreach (var no in new[] { 0, 1, 2, 3, 5 })
+        for (var no = 0; no <= 5; no++)
         {
             Scene(no);
             *(int*) ((nint) system + 1856) = 2;

@@ -75,6 +75,7 @@ public unsafe class StartTests
     {
         var appli = T.Appli();
         var system = (SYSTEM_DATA*) T.I(appli, 504);
+        Assert.NotEqual(0, T.I((void*) T.I(appli, 500), 0));
         var before = Module.ArenaBlocks;
         *(int*) ((nint) system + 1848) = 3;
         Module.AppliUpdate(appli);
