@@ -161,10 +161,15 @@ internal partial class Module
             self = next;
         }
     }
-    // CList::RenderListAlpha: each live effect in the list, its four vertices as a strip at its matrix
+    // CList::RenderListAlpha: each live effect in the list, its four vertices as a strip at its matrix, blended
+    // by their alpha and unlit (D3DRS_LIGHTING 137, D3DRS_ALPHABLENDENABLE 27, D3DRS_SRCBLEND / DESTBLEND 19 / 20)
     public static unsafe void aqq(CList* self, SYSTEM_DATA* System, GAME_DATA* Game, D3DXMATRIX* Mat, D3DXMATRIX* View)
     {
         var device = (IDirect3DDevice9*) *(int *) ((nint) System + 4);
+        IDirect3DDevice9SetRenderState(device, 137u, 0u);
+        IDirect3DDevice9SetRenderState(device, 27u, 1u);
+        IDirect3DDevice9SetRenderState(device, 19u, 5u);
+        IDirect3DDevice9SetRenderState(device, 20u, 6u);
         for (; self != null; self = (CList*) *(int *) ((nint) self + 4))
         {
             if (*(int *) ((nint) self + 20) == 0)
@@ -190,6 +195,8 @@ internal partial class Module
             IDirect3DDevice9SetTexture(device, 0u, null);
             IDirect3DDevice9DrawPrimitiveUP(device, 5, 2u, (void*) ((nint) self + vertices), 24u);
         }
+        IDirect3DDevice9SetRenderState(device, 27u, 0u);
+        IDirect3DDevice9SetRenderState(device, 137u, 1u);
     }
     // ColStage::~ColStage
     public static unsafe void ati(ColStage* self)

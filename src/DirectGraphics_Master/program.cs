@@ -25,8 +25,8 @@ internal partial class Module
         memset(self, 0, 516u);
         return self;
     }
-    // Appli::Init: a 640x480 window and its device, DirectInput, DirectSound, the camera, SYSTEM_DATA,
-    // 60 frames a second, and the opening
+    // Appli::Init: a 640x480 window and its device, DirectInput, DirectSound, the camera, SYSTEM_DATA, rand
+    // seeded by the time, 60 frames a second, and the opening
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool AppliInit(Appli* self, HINSTANCE__* hInstance, sbyte* Title)
     {
@@ -50,6 +50,7 @@ internal partial class Module
         *(int *) ((nint) system + 4) = *(int *) ((nint) self + 52);
         *(int *) ((nint) system + 1840) = 6;
         *(int *) ((nint) self + 504) = (int) system;
+        srand((uint) time(null));
         DirectGraphicsSetFps((DirectGraphics*) self, 60);
         DirectGraphicsSetClearColor((DirectGraphics*) self, 0, 0, 64);
         AppliSetScene(self, 0);

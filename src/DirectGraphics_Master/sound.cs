@@ -185,6 +185,7 @@ internal partial class Module
     // DSoundBuffer::Play: from the start, once or looping
     public static unsafe void alv(DSoundBuffer* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Loop)
     {
+        IDirectSoundBuffer8Stop((IDirectSoundBuffer8*) *(int *) DSoundBufferGetBuffer(self));
         IDirectSoundBuffer8SetCurrentPosition((IDirectSoundBuffer8*) *(int *) DSoundBufferGetBuffer(self), 0u);
         IDirectSoundBuffer8Play((IDirectSoundBuffer8*) *(int *) DSoundBufferGetBuffer(self), 0u, 0u, Loop ? 1u : 0u);
     }

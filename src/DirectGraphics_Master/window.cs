@@ -48,6 +48,7 @@ internal partial class Module
             return false;
         }
         IDirect3D9GetDeviceCaps((IDirect3D9*) *(int *) ((nint) self + 48), 0u, 1, (_D3DCAPS9*) ((nint) self + 116));
+        // Width x Height, X8R8G8B8, one back buffer, discarded, windowed, a 16-bit depth buffer
         memset((void*) ((nint) self + 56), 0, 56u);
         *(int *) ((nint) self + 56) = Width;
         *(int *) ((nint) self + 60) = Height;

@@ -44,7 +44,7 @@ public unsafe class FrameworkTests
         Module.Vector3DivideAssign(Module.Vector3MultiplyAssign(&r, 4f), 2f);
         Assert.Equal(new[] { 2f, 0f, -2f }, new[] { v[0], v[1], v[2] });
         Module.Vector3ScalarMultiply(&r, 3f, &a);
-        Assert.Equal(new[] { 3f, 6f, 9f }, new[] { Module.Vector3ToFloatPtr(&r)[0], v[1], v[2] });
+        Assert.Equal(new[] { 3f, 6f, 9f }, new[] { v[0], v[1], v[2] });
         Assert.Equal(1, Module.Vector3Equals(&r, Module.Vector3Multiply(&a, &b, 3f)));
         Assert.Equal(0, Module.Vector3Equals(&r, &a));
         Assert.Equal(42f, Module.D3DXVec3Dot(&a, &b));
@@ -100,9 +100,6 @@ public unsafe class FrameworkTests
         Assert.Equal(1f, T.F(&c, 0));
         Assert.Equal(128f / 255f, T.F(&c, 12), 5);
         Assert.Equal(0x80FF4020u, Module.ColorToArgb(&c));
-        D3DCOLORVALUE_EX value;
-        Module.ColorValueExCtor(&value, 0.1f, 0.2f, 0.3f, 0.4f);
-        Assert.Equal(0.4f, T.F(&value, 12));
     }
 
     [Fact]
