@@ -22,9 +22,9 @@ internal partial class Module
     public static unsafe void InputLine(string line)
     {
         var words = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length == 2 && words[0] == "menu")
+        if (words.Length == 2 && words[0] == "menu" && uint.TryParse(words[1], out var command))
         {
-            PostMessageA(InputWindow, 273u, uint.Parse(words[1]), 0);
+            PostMessageA(InputWindow, 273u, command, 0);
             return;
         }
         if (words.Length == 1 && words[0] == "close")
