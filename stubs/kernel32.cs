@@ -14,25 +14,8 @@ internal partial class Module
         {
             access |= System.IO.FileAccess.Write;
         }
-        System.IO.FileMode mode;
-        switch (p4)
-        {
-            case 1u:
-                mode = System.IO.FileMode.CreateNew;
-                break;
-            case 2u:
-                mode = System.IO.FileMode.Create;
-                break;
-            case 4u:
-                mode = System.IO.FileMode.OpenOrCreate;
-                break;
-            case 5u:
-                mode = System.IO.FileMode.Truncate;
-                break;
-            default:
-                mode = System.IO.FileMode.Open;
-                break;
-        }
+        // CREATE_ALWAYS (2) or OPEN_EXISTING (3), the two that the program asks for
+        var mode = p4 == 2u ? System.IO.FileMode.Create : System.IO.FileMode.Open;
         try
         {
             var stream = new System.IO.FileStream(new string(p0), mode, access, (System.IO.FileShare) (p2 & 3u));
