@@ -133,7 +133,7 @@ internal partial class Module
         ((float*) p0)[10] = p3;
         return p0;
     }
-    // a rotation in the plane of the axes a and b (0 x, 1 y, 2 z)
+    // a rotation in the plane of the axes a and b (0 x, 1 y, 2 z): about x is (1, 2), about y (2, 0), about z (0, 1)
     static unsafe D3DXMATRIX* D3DXMatrixRotationPlane(D3DXMATRIX* p0, int a, int b, float p1)
     {
         D3DXMatrixIdentity(p0);
@@ -143,25 +143,13 @@ internal partial class Module
         ((float*) p0)[b * 5] = cosf(p1);
         return p0;
     }
-    public static unsafe D3DXMATRIX * D3DXMatrixRotationX(D3DXMATRIX* p0, float p1)
-    {
-        return D3DXMatrixRotationPlane(p0, 1, 2, p1);
-    }
-    public static unsafe D3DXMATRIX * D3DXMatrixRotationY(D3DXMATRIX* p0, float p1)
-    {
-        return D3DXMatrixRotationPlane(p0, 2, 0, p1);
-    }
-    public static unsafe D3DXMATRIX * D3DXMatrixRotationZ(D3DXMATRIX* p0, float p1)
-    {
-        return D3DXMatrixRotationPlane(p0, 0, 1, p1);
-    }
     // roll about z, then pitch about x, then yaw about y
     public static unsafe D3DXMATRIX * D3DXMatrixRotationYawPitchRoll(D3DXMATRIX* p0, float p1, float p2, float p3)
     {
         D3DXMATRIX rotation;
-        D3DXMatrixRotationZ(p0, p3);
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationX(&rotation, p2));
-        return D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationY(&rotation, p1));
+        D3DXMatrixRotationPlane(p0, 0, 1, p3);
+        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&rotation, 1, 2, p2));
+        return D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&rotation, 2, 0, p1));
     }
     // scaling about the scaling centre turned by the scaling rotation, rotation about the rotation centre, translation
     public static unsafe D3DXMATRIX * D3DXMatrixTransformation2D(D3DXMATRIX* p0, D3DXVECTOR2* p1, float p2, D3DXVECTOR2* p3, D3DXVECTOR2* p4, float p5, D3DXVECTOR2* p6)
@@ -172,14 +160,14 @@ internal partial class Module
         var rx = p4 != null ? *(float *) p4 : 0f;
         var ry = p4 != null ? *(float *) ((nint) p4 + 4) : 0f;
         D3DXMatrixTranslation(p0, -sx, -sy, 0f);
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationZ(&step, -p2));
+        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&step, 0, 1, -p2));
         if (p3 != null)
         {
             D3DXMatrixMultiply(p0, p0, D3DXMatrixScaling(&step, *(float *) p3, *(float *) ((nint) p3 + 4), 1f));
         }
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationZ(&step, p2));
+        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&step, 0, 1, p2));
         D3DXMatrixMultiply(p0, p0, D3DXMatrixTranslation(&step, sx - rx, sy - ry, 0f));
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationZ(&step, p5));
+        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&step, 0, 1, p5));
         D3DXMatrixMultiply(p0, p0, D3DXMatrixTranslation(&step, rx, ry, 0f));
         if (p6 != null)
         {
