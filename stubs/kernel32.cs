@@ -95,6 +95,20 @@ internal partial class Module
         memcpy(p0, p1, strlen(p1) + 1);
         return p0;
     }
+    // copies at most p2 - 1 characters and always ends the copy
+    public static unsafe sbyte * lstrcpynA(sbyte* p0, sbyte* p1, int p2)
+    {
+        var i = 0;
+        for (; i < p2 - 1 && p1[i] != 0; i++)
+        {
+            p0[i] = p1[i];
+        }
+        if (p2 > 0)
+        {
+            p0[i] = 0;
+        }
+        return p0;
+    }
     public static unsafe HINSTANCE__ * GetModuleHandleA(sbyte* p0)
     {
         if (ModuleHandle == null)

@@ -79,7 +79,7 @@ internal partial class Module
         }
         if (TextMode != 0)
         {
-            *(int *) self = (int) CreateFileA(FileName, 1073741824u, 1u, null, 3u, 128u, null);
+            *(int *) self = (int) CreateFileA(FileName, 1073741824u, 1u, null, 2u, 128u, null);
         }
         else
         {
@@ -209,6 +209,10 @@ internal partial class Module
         if (y + h > *(ushort *) ((nint) self + 26))
         {
             h = *(ushort *) ((nint) self + 26) - y;
+        }
+        if (w <= 0)
+        {
+            return 1;
         }
         var srcPtr = BitMapGetBits(source) + (sx + sy * BitMapGetWidth(source)) * 3;
         var dstPtr = (byte *) *(int *) ((nint) self + 20) + (x + y * *(ushort *) ((nint) self + 24)) * 3;

@@ -41,7 +41,7 @@ internal partial class Module
             if (*(int *) (material + 68) != 0)
             {
                 CutDirName(FileName, path);
-                lstrcpyA(path + strlen(path), (sbyte*) *(int *) (material + 68));
+                lstrcpynA(path + strlen(path), (sbyte*) *(int *) (material + 68), 260 - (int) strlen(path));
                 D3DXCreateTextureFromFileA(lpDev, path, &texture);
             }
             *(int *) (*(int *) ((nint) self + 12) + i * 4) = (int) texture;
@@ -315,7 +315,7 @@ internal partial class Module
         for (var i = 0; i < count; i++)
         {
             CutDirName(FileName, path);
-            lstrcpyA(path + strlen(path), D3DAnimetionExReadToken(&cursor, token));
+            lstrcpynA(path + strlen(path), D3DAnimetionExReadToken(&cursor, token), 260 - (int) strlen(path));
             if (!CD3DMeshLoad((CD3DMesh*) (*(int *) ((nint) self + 8) + i * 188), lpDev, path))
             {
                 free(text);

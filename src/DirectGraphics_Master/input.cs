@@ -76,6 +76,8 @@ internal partial class Module
             if (IDirectInputDevice8AGetDeviceState(device, 272u, (void*) ((nint) self + 328 + i * 272)) < 0)
             {
                 IDirectInputDevice8AAcquire(device);
+                memset((void*) ((nint) self + 328 + i * 272), 0, 272u);
+                memset((void*) ((nint) self + 328 + i * 272 + 32), 255, 16u);
             }
         }
     }

@@ -31,7 +31,7 @@ internal partial class Module
         *(int *) ((nint) (&rect) + 4) = 0;
         *(int *) ((nint) (&rect) + 8) = Width;
         *(int *) ((nint) (&rect) + 12) = Height;
-        AdjustWindowRect(&rect, 282001408u, 1);
+        AdjustWindowRect(&rect, 282001408u, 0);
         *(int *) ((nint) self + 4) = (int) CreateWindowExA(0u, Title, Title, 282001408u, 0, 0, *(int *) ((nint) (&rect) + 8) - *(int *) &rect, *(int *) ((nint) (&rect) + 12) - *(int *) ((nint) (&rect) + 4), null, null, hInstance, null);
         *(int *) ((nint) self + 8) = (int) Title;
         *(int *) ((nint) self + 12) = (int) hInstance;
@@ -116,7 +116,10 @@ internal partial class Module
     public static unsafe void DirectGraphicsReset(DirectGraphics* self)
     {
         DirectGraphicsOnInvalidate(self);
-        IDirect3DDevice9Reset((IDirect3DDevice9*) *(int *) ((nint) self + 52), (_D3DPRESENT_PARAMETERS_*) ((nint) self + 56));
+        if (IDirect3DDevice9Reset((IDirect3DDevice9*) *(int *) ((nint) self + 52), (_D3DPRESENT_PARAMETERS_*) ((nint) self + 56)) < 0)
+        {
+            return;
+        }
         IDirect3DSurface9* surface;
         IDirect3DDevice9GetBackBuffer((IDirect3DDevice9*) *(int *) ((nint) self + 52), 0u, 0u, 0, &surface);
         IDirect3DSurface9GetDesc(surface, (_D3DSURFACE_DESC*) ((nint) self + 436));
@@ -158,9 +161,16 @@ internal partial class Module
     public static unsafe void afg(DirectGraphics* self)
     {
         *(int *) ((nint) self + 88) = *(int *) ((nint) self + 88) != 0 ? 0 : 1;
-        SetWindowLongA((HWND__*) *(int *) ((nint) self + 4), -16, *(int *) ((nint) self + 88) != 0 ? 282001408 : -1879048192);
+        var style = *(int *) ((nint) self + 88) != 0 ? 282001408 : -1879048192;
+        SetWindowLongA((HWND__*) *(int *) ((nint) self + 4), -16, style);
         DirectGraphicsReset(self);
-        SetWindowPos((HWND__*) *(int *) ((nint) self + 4), null, 0, 0, DirectGraphicsGetWidth(self), DirectGraphicsGetHeight(self), 38u);
+        tagRECT rect;
+        *(int *) &rect = 0;
+        *(int *) ((nint) (&rect) + 4) = 0;
+        *(int *) ((nint) (&rect) + 8) = DirectGraphicsGetWidth(self);
+        *(int *) ((nint) (&rect) + 12) = DirectGraphicsGetHeight(self);
+        AdjustWindowRect(&rect, (uint) style, 0);
+        SetWindowPos((HWND__*) *(int *) ((nint) self + 4), null, 0, 0, *(int *) ((nint) (&rect) + 8) - *(int *) &rect, *(int *) ((nint) (&rect) + 12) - *(int *) ((nint) (&rect) + 4), 38u);
     }
     // DirectGraphics::SetWindowSize: the window and the back buffer at the size, the 2D scale against the
     // 640x480 that the game is drawn for
@@ -178,7 +188,7 @@ internal partial class Module
         *(int *) ((nint) (&rect) + 4) = 0;
         *(int *) ((nint) (&rect) + 8) = Width;
         *(int *) ((nint) (&rect) + 12) = Height;
-        AdjustWindowRect(&rect, 282001408u, 1);
+        AdjustWindowRect(&rect, 282001408u, 0);
         SetWindowPos((HWND__*) *(int *) ((nint) self + 4), null, 0, 0, *(int *) ((nint) (&rect) + 8) - *(int *) &rect, *(int *) ((nint) (&rect) + 12) - *(int *) ((nint) (&rect) + 4), 6u);
     }
 }

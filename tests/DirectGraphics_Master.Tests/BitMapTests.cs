@@ -46,6 +46,8 @@ public unsafe class BitMapTests
         Module.BitMapBlt(dst, src, 2, 2, 3, 3, 0, 0);
         Assert.Equal(1, T.Get(dst, 2, 2));
         Assert.Equal(0, T.Get(dst, 2, 0));
+        Assert.Equal(1, Module.BitMapBlt(dst, src, 4, 0, 3, 3, 0, 0));
+        Assert.Equal(0, T.Get(dst, 2, 0));
     }
 
     [Fact]

@@ -21,6 +21,11 @@ public unsafe class FrameworkTests
         Assert.Equal(5, read[4]);
         Module.CFileDtor(file);
         Assert.Equal(0, T.I(file, 0));
+        Assert.True(Module.CFileOpenWrite(file, T.Str(path), 1) != null);
+        Assert.Equal(0, T.I(file, 8));
+        System.IO.File.Delete(path + ".txt");
+        Assert.True(Module.CFileOpenWrite(file, T.Str(path + ".txt"), 1) != null);
+        Module.CFileClose(file);
         Assert.True(Module.CFileOpenRead(file, T.Str(path + ".missing"), 0) == null);
         Assert.Equal(0, Module.CFileClose(file));
     }
