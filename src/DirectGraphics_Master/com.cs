@@ -719,7 +719,7 @@ internal partial class Module
             var posY = rowY;
             for (var col = 0; col < w; col++)
             {
-                if (*(int *) ((nint) source + 32) != (*srcPtr | *(srcPtr + 1) << 8 | *(srcPtr + 2) << 16))
+                if ((int) posX >= 0 && (int) posY >= 0 && (int) posX < *(ushort *) ((nint) self + 24) && (int) posY < *(ushort *) ((nint) self + 26) && *(int *) ((nint) source + 32) != (*srcPtr | *(srcPtr + 1) << 8 | *(srcPtr + 2) << 16))
                 {
                     dstPtr = (byte *) *(int *) ((nint) self + 20) + ((int) posX + (int) posY * *(ushort *) ((nint) self + 24)) * 3;
                     *dstPtr = *srcPtr;

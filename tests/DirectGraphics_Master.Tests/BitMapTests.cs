@@ -118,6 +118,10 @@ public unsafe class BitMapTests
         Assert.Equal(1, T.Get(dst, 1, 1));
         Assert.Equal(2, T.Get(dst, 1, 2));
         Assert.Equal(0, T.Get(dst, 2, 1));
+        var edge = T.Fill(3, 2, 0);
+        Module.BitMapRotateBlt(edge, T.Fill(3, 1, 7), 1, 0, 3, 1, 0, 0, 0f, 0, 0);
+        Assert.Equal(7, T.Get(edge, 2, 0));
+        Assert.Equal(0, T.Get(edge, 0, 1));
     }
 
     [Fact]
