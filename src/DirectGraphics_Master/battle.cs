@@ -92,7 +92,7 @@ internal partial class Module
                 var character = (CCharacter*) *(int *) ((nint) self + 28 + i * 4);
                 CCharacterUpdateInput(character, System);
                 D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) character + 192), *(float *) ((nint) System + 28));
-                aiu((D3DAnimetionMaster*) ((nint) character + 192), null);
+                D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) character + 192), null);
             }
             *(float *) ((nint) self + 12) += *(float *) ((nint) System + 28);
             if (*(float *) ((nint) self + 12) >= GameMainBattleTime)
@@ -135,7 +135,7 @@ internal partial class Module
     }
     // CList::Init: the effect's game, matrix, position, count, value and index; the effect is live
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool aqf(CList* self, GAME_DATA* Game, D3DXMATRIX* pMat, D3DXVECTOR3* pVec, float Count, float Val, int Index)
+    public static unsafe bool CListInit(CList* self, GAME_DATA* Game, D3DXMATRIX* pMat, D3DXVECTOR3* pVec, float Count, float Val, int Index)
     {
         *(int *) ((nint) self + 8) = (int) Game;
         memcpy((void*) ((nint) self + 32), pMat, 64u);
@@ -147,12 +147,12 @@ internal partial class Module
         return true;
     }
     // CList::~CList: the effect has ended
-    public static unsafe void aqe(CList* self)
+    public static unsafe void CListDtor(CList* self)
     {
         *(int *) ((nint) self + 20) = 0;
     }
     // CList::ReleaseList: deletes the effect and those after it in its list
-    public static unsafe void aqj(CList* self)
+    public static unsafe void CListReleaseList(CList* self)
     {
         while (self != null)
         {
@@ -163,7 +163,7 @@ internal partial class Module
     }
     // CList::RenderListAlpha: each live effect in the list, its four vertices as a strip at its matrix, blended
     // by their alpha and unlit (D3DRS_LIGHTING 137, D3DRS_ALPHABLENDENABLE 27, D3DRS_SRCBLEND / DESTBLEND 19 / 20)
-    public static unsafe void aqq(CList* self, SYSTEM_DATA* System, GAME_DATA* Game, D3DXMATRIX* Mat, D3DXMATRIX* View)
+    public static unsafe void CListRenderListAlpha(CList* self, SYSTEM_DATA* System, GAME_DATA* Game, D3DXMATRIX* Mat, D3DXMATRIX* View)
     {
         var device = (IDirect3DDevice9*) *(int *) ((nint) System + 4);
         IDirect3DDevice9SetRenderState(device, 137u, 0u);
@@ -198,13 +198,11 @@ internal partial class Module
         IDirect3DDevice9SetRenderState(device, 27u, 0u);
         IDirect3DDevice9SetRenderState(device, 137u, 1u);
     }
-    // ColStage::~ColStage
-    public static unsafe void ati(ColStage* self)
+    public static unsafe void ColStageDtor(ColStage* self)
     {
         ColStageRelease(self);
     }
-    // D3DMeshCollision::`vector deleting destructor'
-    public static unsafe void* atk(D3DMeshCollision* self, uint flags)
+    public static unsafe void* D3DMeshCollisionDelete(D3DMeshCollision* self, uint flags)
     {
         for (var i = *(int *) ((nint) self - 4) - 1; i >= 0; i--)
         {

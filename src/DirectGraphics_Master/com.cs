@@ -974,11 +974,11 @@ internal partial class Module
     }
     public static unsafe void CViewDtor(CView* self)
     {
-        agb((CObject*) self);
+        CObjectDtor((CObject*) self);
     }
     public static unsafe int AppliRun(Appli* self)
     {
-        return afe((DirectGraphics*) self);
+        return DirectGraphicsRun((DirectGraphics*) self);
     }
     public static unsafe int AppliProc(Appli* self, HWND__* hWnd, uint msg, uint wParam, int lParam)
     {
@@ -1057,9 +1057,9 @@ internal partial class Module
     public static unsafe int DirectGraphicsUpdateFrameTime(DirectGraphics* self)
     {
         var frameTime = 1000f / *(ushort*) ((nint) self + 488);
-        fl = fk;
-        fk = timeGetTime();
-        *(float *) ((nint) self + 492) = (float) (fk - fl) / frameTime / 2f;
+        lastTime = nowTime;
+        nowTime = timeGetTime();
+        *(float *) ((nint) self + 492) = (float) (nowTime - lastTime) / frameTime / 2f;
         if (*(float *) ((nint) self + 492) > 2.5f)
         {
             *(float *) ((nint) self + 492) = 2.5f;
@@ -1069,14 +1069,14 @@ internal partial class Module
             return 0;
         }
         int result;
-        if ((float) (fk - fj) > frameTime + 30f)
+        if ((float) (nowTime - lastFrameTime) > frameTime + 30f)
         {
-            fj = fk;
+            lastFrameTime = nowTime;
             result = -1;
         }
         else
         {
-            fj = fk;
+            lastFrameTime = nowTime;
             result = 1;
         }
         return result;
@@ -1113,19 +1113,19 @@ internal partial class Module
         switch (wParam & 65535u)
         {
             case 40001u:
-                afg(self);
+                DirectGraphicsChangeFullScreen(self);
                 break;
             case 40009u:
-                afh(self, 320, 240);
+                DirectGraphicsSetWindowSize(self, 320, 240);
                 break;
             case 40010u:
-                afh(self, 640, 480);
+                DirectGraphicsSetWindowSize(self, 640, 480);
                 break;
             case 40011u:
-                afh(self, 800, 600);
+                DirectGraphicsSetWindowSize(self, 800, 600);
                 break;
             case 40012u:
-                afh(self, 1024, 768);
+                DirectGraphicsSetWindowSize(self, 1024, 768);
                 break;
         }
         return CWindowProc((CWindow*) self, hWnd, msg, wParam, lParam);
@@ -1158,11 +1158,11 @@ internal partial class Module
     }
     public static unsafe D3DXVECTOR3* CObjectGetNormal(CObject* self, D3DXVECTOR3* pOut)
     {
-        return D3DXVec3Normalize(pOut, agf(self, pOut));
+        return D3DXVec3Normalize(pOut, CObjectGetFront(self, pOut));
     }
     public static unsafe void CObjectDraw(CObject* self, IDirect3DDevice9* lpD3DDev)
     {
-        ajs((CD3DMesh *) *(int *) ((nint) self + 132), lpD3DDev, 0, (D3DXMATRIX *) ((nint) self + 68));
+        CD3DMeshDraw((CD3DMesh *) *(int *) ((nint) self + 132), lpD3DDev, 0, (D3DXMATRIX *) ((nint) self + 68));
     }
     public static unsafe void CViewSetProjection(CView* self, float Fov, ushort w, ushort h, float zn, float zf)
     {
@@ -1313,7 +1313,7 @@ internal partial class Module
             var children = (D3DAnimetion*) *(int *) ((nint) self + 32);
             if (children != null)
             {
-                aht(children, 3u);
+                D3DAnimetionDelete(children, 3u);
             }
             *(int *) ((nint) self + 32) = 0;
         }
@@ -1361,7 +1361,7 @@ internal partial class Module
         {
             for (var i = 0; i < *(byte *) ((nint) self + 12); i++)
             {
-                ajz((CD3DMeshEx*) (*(int *) ((nint) self + 8) + i * 188));
+                CD3DMeshExRelease((CD3DMeshEx*) (*(int *) ((nint) self + 8) + i * 188));
             }
         }
         if (*(int *) ((nint) self + 8) != 0)
@@ -1369,7 +1369,7 @@ internal partial class Module
             var meshes = (CD3DMeshEx*) *(int *) ((nint) self + 8);
             if (meshes != null)
             {
-                aih(meshes, 3u);
+                CD3DMeshExDelete(meshes, 3u);
             }
             *(int *) ((nint) self + 8) = 0;
         }
@@ -1385,18 +1385,18 @@ internal partial class Module
             var animations = (D3DAnimetion*) *(int *) self;
             if (animations != null)
             {
-                aht(animations, 3u);
+                D3DAnimetionDelete(animations, 3u);
             }
             *(int *) self = 0;
         }
     }
     public static unsafe void D3DAnimetionExRender(D3DAnimetionEx* self, IDirect3DDevice9* lpDev, byte No, float Time, D3DXMATRIX* lpMat)
     {
-        ahw((D3DAnimetion*) (*(int *) self + No * 36), lpDev, (CD3DMeshEx*) *(int *) ((nint) self + 8), Time, *lpMat);
+        D3DAnimetionRender((D3DAnimetion*) (*(int *) self + No * 36), lpDev, (CD3DMeshEx*) *(int *) ((nint) self + 8), Time, *lpMat);
     }
     public static unsafe void D3DAnimetionExRenderEx(D3DAnimetionEx* self, IDirect3DDevice9* lpDev, byte No, float Time, D3DXMATRIX* lpMat)
     {
-        ahx((D3DAnimetion*) (*(int *) self + No * 36), lpDev, (CD3DMeshEx*) *(int *) ((nint) self + 8), Time, *lpMat);
+        D3DAnimetionRenderEx((D3DAnimetion*) (*(int *) self + No * 36), lpDev, (CD3DMeshEx*) *(int *) ((nint) self + 8), Time, *lpMat);
     }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe D3DAnimetionMaster* D3DAnimetionMasterCtor(D3DAnimetionMaster* self)
@@ -1444,7 +1444,7 @@ internal partial class Module
             var data = (D3AData*) *(int *) ((nint) self + 8);
             if (data != null)
             {
-                aip(data, 3u);
+                D3ADataDelete(data, 3u);
             }
             *(int *) ((nint) self + 8) = 0;
         }
@@ -1522,7 +1522,7 @@ internal partial class Module
     }
     public static unsafe void CD3DMeshDtor(CD3DMesh* self)
     {
-        ajr(self);
+        CD3DMeshRelease(self);
     }
     public static int PowInt(int _X, int _Y)
     {
@@ -1622,7 +1622,7 @@ internal partial class Module
     }
     public static unsafe void CWaveFileDtor(CWaveFile* self)
     {
-        akz(self);
+        CWaveFileClose(self);
         if (*(int *) ((nint) self + 128) == 0 && *(int *) self != 0)
         {
             delete((void*) *(int *) self);
@@ -1689,11 +1689,11 @@ internal partial class Module
     }
     public static unsafe void DirectSoundDtor(DirectSound* self)
     {
-        alj(self);
+        DirectSoundRelease(self);
     }
     public static unsafe void DSoundBufferDtor(DSoundBuffer* self)
     {
-        alr(self);
+        DSoundBufferRelease(self);
     }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe DSoundBufferEX* DSoundBufferEXCtor(DSoundBufferEX* self)
@@ -1714,7 +1714,7 @@ internal partial class Module
         {
             for (var index = (short) (*(int *) ((nint) self + 12) - 1); index >= 0; index = (short) (index - 1))
             {
-                alr((DSoundBuffer *) (*(int *) self + index * 44));
+                DSoundBufferRelease((DSoundBuffer *) (*(int *) self + index * 44));
             }
         }
         if (*(int *) self != 0)
@@ -1722,7 +1722,7 @@ internal partial class Module
             var buffers = (DSoundBuffer*) *(int *) self;
             if (buffers != null)
             {
-                ame(buffers, 3u);
+                DSoundBufferDelete(buffers, 3u);
             }
             *(int *) self = 0;
         }
@@ -1731,13 +1731,13 @@ internal partial class Module
     {
         for (var i = 0; i < *(int *) ((nint) self + 8); i++)
         {
-            aly((DSoundBuffer *) (*(int *) self + i * 44), Min, Max);
+            DSoundBufferSetDistance((DSoundBuffer *) (*(int *) self + i * 44), Min, Max);
         }
     }
     public static unsafe void DSoundBufferEXPlay3D(DSoundBufferEX* self, float x, float y, float z, float SpeedX, float SpeedY, float SpeedZ)
     {
-        alx((DSoundBuffer *) (*(int *) self + *(int *) ((nint) self + 12) * 44), x, y, z, SpeedX, SpeedY, SpeedZ);
-        alv((DSoundBuffer *) (*(int *) self + *(int *) ((nint) self + 12) * 44), false);
+        DSoundBufferSetPosition((DSoundBuffer *) (*(int *) self + *(int *) ((nint) self + 12) * 44), x, y, z, SpeedX, SpeedY, SpeedZ);
+        DSoundBufferPlay((DSoundBuffer *) (*(int *) self + *(int *) ((nint) self + 12) * 44), false);
         *(int *) ((nint) self + 12) = *(int *) ((nint) self + 12) + 1;
         if (*(int *) ((nint) self + 12) == *(int *) ((nint) self + 8))
         {
@@ -1746,17 +1746,17 @@ internal partial class Module
     }
     public static unsafe int EnumJoysticksCallback(DIDEVICEINSTANCEA* pdidInstance, void* pContext)
     {
-        var result = amn(kj, pdidInstance, pContext);
+        var result = DirectInputEnumJoysticksCallback(enumDirectInput, pdidInstance, pContext);
         return result;
     }
     public static unsafe int EnumObjectsCallback(DIDEVICEOBJECTINSTANCEA* pdidoi, void* pContext)
     {
-        return amo(kj, pdidoi, pContext);
+        return DirectInputEnumObjectsCallback(enumDirectInput, pdidoi, pContext);
     }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe DirectInput* DirectInputCtor(DirectInput* self)
     {
-        kj = self;
+        enumDirectInput = self;
         *(int *) self = 0;
         *(int *) ((nint) self + 4) = 0;
         memset((void*) ((nint) self + 8), 0, 256u);
@@ -1766,7 +1766,7 @@ internal partial class Module
     }
     public static unsafe void DirectInputDtor(DirectInput* self)
     {
-        aml(self);
+        DirectInputRelease(self);
     }
     public static unsafe byte DirectInputGetKey(DirectInput* self, byte KeyNo)
     {
@@ -1874,7 +1874,7 @@ internal partial class Module
         *(int *) ((nint) self + 548) = 0;
         if (*(int *) ((nint) self + 524) != 0)
         {
-            aqj((CList*) *(int *) ((nint) self + 524));
+            CListReleaseList((CList*) *(int *) ((nint) self + 524));
             *(int *) ((nint) self + 524) = 0;
         }
         if (*(int *) ((nint) self + 536) != 0)
@@ -1898,7 +1898,7 @@ internal partial class Module
         DSoundBufferEXRelease((DSoundBufferEX *) ((nint) self + 1808));
         DSoundBufferEXRelease((DSoundBufferEX *) ((nint) self + 1824));
         DSoundBufferEXRelease((DSoundBufferEX *) ((nint) self + 1872));
-        alr((DSoundBuffer *) ((nint) self + 1888));
+        DSoundBufferRelease((DSoundBuffer *) ((nint) self + 1888));
     }
     public static unsafe void CCharacterUpdateInput(CCharacter* self, SYSTEM_DATA* System)
     {
@@ -1941,10 +1941,10 @@ internal partial class Module
                 }
                 else
                 {
-                    ok -= *(float *) ((nint) System + 28);
-                    if (0f > ok)
+                    cpuMoveTimer -= *(float *) ((nint) System + 28);
+                    if (0f > cpuMoveTimer)
                     {
-                        ok = 0f;
+                        cpuMoveTimer = 0f;
                         memset((void*) ((nint) self + 1668), 0, 20u);
                         for (var j = 0; j < 20; j++)
                         {
@@ -1957,7 +1957,7 @@ internal partial class Module
                         }
                         else
                         {
-                            if (om == 0)
+                            if (cpuMode == 0)
                             {
                                 if (choice < 200)
                                 {
@@ -2003,11 +2003,11 @@ internal partial class Module
                                     *(sbyte *) ((nint) self + 1675) |= 8;
                                 }
                             }
-                            ok = rand() % 80;
+                            cpuMoveTimer = rand() % 80;
                         }
                     }
-                    oj -= *(float *) ((nint) System + 28);
-                    if (0f > oj)
+                    cpuShotTimer -= *(float *) ((nint) System + 28);
+                    if (0f > cpuShotTimer)
                     {
                         var choice = rand() % 100;
                         if (choice < 40)
@@ -2022,7 +2022,7 @@ internal partial class Module
                         {
                             *(sbyte *) ((nint) self + 1680) = 2;
                         }
-                        oj = rand() % 100;
+                        cpuShotTimer = rand() % 100;
                     }
                 }
                 break;
@@ -2033,23 +2033,23 @@ internal partial class Module
         var state = *(int *) ((nint) self + 20);
         if (state >= 2 && state <= 5)
         {
-            aix((D3DAnimetionMaster*) ((nint) self + 192), (IDirect3DDevice9*) *(int *) ((nint) System + 4), View, 0u);
+            D3DAnimetionMasterRender((D3DAnimetionMaster*) ((nint) self + 192), (IDirect3DDevice9*) *(int *) ((nint) System + 4), View, 0u);
         }
     }
     public static unsafe void CCharacterRenderAlpha(CCharacter* self, SYSTEM_DATA* System, GAME_DATA* Game, D3DXMATRIX* Mat, D3DXMATRIX* View)
     {
         if (*(int *) ((nint) self + 20) != 0)
         {
-            aix((D3DAnimetionMaster*) ((nint) self + 192), (IDirect3DDevice9*) *(int *) ((nint) System + 4), View, 2u);
+            D3DAnimetionMasterRender((D3DAnimetionMaster*) ((nint) self + 192), (IDirect3DDevice9*) *(int *) ((nint) System + 4), View, 2u);
         }
-        aqq((CList*) *(int *) ((nint) self + 524), System, Game, (D3DXMATRIX *) ((nint) self + 32), View);
+        CListRenderListAlpha((CList*) *(int *) ((nint) self + 524), System, Game, (D3DXMATRIX *) ((nint) self + 32), View);
     }
     public static unsafe void CCharacterPostUpdate(CCharacter* self, SYSTEM_DATA* System)
     {
     }
     public static unsafe void CFlushDtor(CFlush* self)
     {
-        aqe((CList*) self);
+        CListDtor((CList*) self);
     }
     public static unsafe float CCharacterGetParamA(CCharacter* self)
     {
@@ -2236,7 +2236,7 @@ internal partial class Module
     }
     public static unsafe void CCharSelectApplyLight(CCharSelect* self, SYSTEM_DATA* System)
     {
-        ajl((CD3DLight *) ((nint) self + 268), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
+        CD3DLightApply((CD3DLight *) ((nint) self + 268), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CResultRelease(CResult* self)
@@ -2298,7 +2298,7 @@ internal partial class Module
     }
     public static unsafe void CResultApplyLight(CResult* self, SYSTEM_DATA* System)
     {
-        ajl((CD3DLight *) ((nint) self + 300), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
+        CD3DLightApply((CD3DLight *) ((nint) self + 300), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool COptionRelease(COption* self)
@@ -2391,11 +2391,11 @@ internal partial class Module
             lineY += 21;
             if (i == *(int *) ((nint) self + 1744))
             {
-                afl((DirectGraphics*) *(int *) System, textX, lineY, (sbyte*) ((nint) self + 373 + i * 30), (int) strlen((sbyte*) ((nint) self + 373 + i * 30)), 3372220415u);
+                DirectGraphicsDrawText((DirectGraphics*) *(int *) System, textX, lineY, (sbyte*) ((nint) self + 373 + i * 30), (int) strlen((sbyte*) ((nint) self + 373 + i * 30)), 3372220415u);
             }
             else
             {
-                afl((DirectGraphics*) *(int *) System, textX, lineY, (sbyte*) ((nint) self + 373 + i * 30), (int) strlen((sbyte*) ((nint) self + 373 + i * 30)), 3362022655u);
+                DirectGraphicsDrawText((DirectGraphics*) *(int *) System, textX, lineY, (sbyte*) ((nint) self + 373 + i * 30), (int) strlen((sbyte*) ((nint) self + 373 + i * 30)), 3362022655u);
             }
             textX += 30;
             lineY += 21;
@@ -2409,11 +2409,11 @@ internal partial class Module
             {
                 if (item == *(int *) ((nint) self + 1748 + *(int *) ((nint) self + 1744) * 4) && i == *(int *) ((nint) self + 1744))
                 {
-                    afl((DirectGraphics*) *(int *) System, (int) (double) (*(float *) ((nint) self + 1764 + i * 4)) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3368601855u);
+                    DirectGraphicsDrawText((DirectGraphics*) *(int *) System, (int) (double) (*(float *) ((nint) self + 1764 + i * 4)) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3368601855u);
                 }
                 else
                 {
-                    afl((DirectGraphics*) *(int *) System, (int) (double) (*(float *) ((nint) self + 1764 + i * 4)) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3362022655u);
+                    DirectGraphicsDrawText((DirectGraphics*) *(int *) System, (int) (double) (*(float *) ((nint) self + 1764 + i * 4)) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3362022655u);
                 }
                 offset += *(byte *) ((nint) self + 1701 + i * 10 + item) * 15;
             }
@@ -2421,14 +2421,14 @@ internal partial class Module
     }
     public static unsafe void COptionApplyLight(COption* self, SYSTEM_DATA* System)
     {
-        ajl((CD3DLight *) ((nint) self + 268), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
+        CD3DLightApply((CD3DLight *) ((nint) self + 268), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
     }
     public static unsafe void CListRenderText(CList* self, SYSTEM_DATA* System, GAME_DATA* Game, D3DXMATRIX* Mat, D3DXMATRIX* View)
     {
     }
     public static unsafe void* CListDelete(CList* self, uint flags)
     {
-        aqe(self);
+        CListDtor(self);
         if ((flags & 1) != 0u)
         {
             delete(self);
@@ -2466,7 +2466,7 @@ internal partial class Module
         *(float *) ((nint) self + 284) = 1f;
         *(float *) ((nint) self + 288) = 0f;
         *(float *) ((nint) self + 192) = Index / 1000f;
-        return aqf((CList*) self, Game, pMat, pVec, Count, Val, Index);
+        return CListInit((CList*) self, Game, pMat, pVec, Count, Val, Index);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CFlushInit(CFlush* self, GAME_DATA* Game, D3DXMATRIX* pMat, D3DXVECTOR3* pVec, float Count, float Val, int Index)
@@ -2497,7 +2497,7 @@ internal partial class Module
         *(float *) ((nint) self + 292) = 0f;
         *(float *) ((nint) self + 196) = Index / 1000f;
         *(int *) ((nint) self + 192) = 5;
-        return aqf((CList*) self, Game, pMat, pVec, Count, Val, Index);
+        return CListInit((CList*) self, Game, pMat, pVec, Count, Val, Index);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CFlush2Init(CFlush2* self, GAME_DATA* Game, D3DXMATRIX* pMat, D3DXVECTOR3* pVec, float Count, float Val, int Index)
@@ -2528,7 +2528,7 @@ internal partial class Module
         *(float *) ((nint) self + 292) = 0f;
         *(float *) ((nint) self + 196) = Index / 1000f;
         *(int *) ((nint) self + 192) = 4;
-        return aqf((CList*) self, Game, pMat, pVec, Count, Val, Index);
+        return CListInit((CList*) self, Game, pMat, pVec, Count, Val, Index);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CHitInit(CHit* self, GAME_DATA* Game, D3DXMATRIX* pMat, D3DXVECTOR3* pVec, float Count, float Val, int Index)
@@ -2559,7 +2559,7 @@ internal partial class Module
         *(float *) ((nint) self + 292) = 0f;
         *(float *) ((nint) self + 196) = Index / 1000f;
         *(int *) ((nint) self + 192) = 6;
-        return aqf((CList*) self, Game, pMat, pVec, Count, Val, Index);
+        return CListInit((CList*) self, Game, pMat, pVec, Count, Val, Index);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CHit2Init(CHit2* self, GAME_DATA* Game, D3DXMATRIX* pMat, D3DXVECTOR3* pVec, float Count, float Val, int Index)
@@ -2611,11 +2611,11 @@ internal partial class Module
         *(float *) ((nint) self + 260) = 1f;
         *(float *) ((nint) self + 280) = 1f;
         *(float *) ((nint) self + 284) = 0f;
-        return aqf((CList*) self, Game, pMat, pVec, Count, Val, Index);
+        return CListInit((CList*) self, Game, pMat, pVec, Count, Val, Index);
     }
     public static unsafe void CHitDtor(CHit* self)
     {
-        aqe((CList*) self);
+        CListDtor((CList*) self);
     }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe GAME_DATA* GameDataCtor(GAME_DATA* self)
@@ -2633,7 +2633,7 @@ internal partial class Module
     }
     public static unsafe void* ColStageDelete(ColStage* self, uint flags)
     {
-        ati(self);
+        ColStageDtor(self);
         if ((flags & 1) != 0u)
         {
             delete(self);
@@ -2642,7 +2642,7 @@ internal partial class Module
     }
     public static unsafe void GameMainRender(GameMain* self, SYSTEM_DATA* System)
     {
-        ajs((CD3DMesh *) (*(int *) ((nint) self + 24) + 52), (IDirect3DDevice9*) *(int *) ((nint) System + 4), 0, (D3DXMATRIX *) (*(int *) ((nint) self + 24) + 252));
+        CD3DMeshDraw((CD3DMesh *) (*(int *) ((nint) self + 24) + 52), (IDirect3DDevice9*) *(int *) ((nint) System + 4), 0, (D3DXMATRIX *) (*(int *) ((nint) self + 24) + 252));
         for (var i = 0; i < *(int *) ((nint) self + 8); i++)
         {
             var character = *(int *) ((nint) self + 28 + i * 4);
@@ -2651,7 +2651,7 @@ internal partial class Module
     }
     public static unsafe void GameMainApplyLight(GameMain* self, SYSTEM_DATA* System)
     {
-        ajl((CD3DLight *) (*(int *) ((nint) self + 24) + 136), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
+        CD3DLightApply((CD3DLight *) (*(int *) ((nint) self + 24) + 136), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool SystemMenuRelease(SystemMenu* self)
@@ -2709,23 +2709,23 @@ internal partial class Module
             }
             if (cursor != *(int *) ((nint) self + 484))
             {
-                ait((D3DAnimetionMaster*) ((nint) self + 76), 1u, cursor * 10f, 7f, 5);
+                D3DAnimetionMasterSetAnimetion((D3DAnimetionMaster*) ((nint) self + 76), 1u, cursor * 10f, 7f, 5);
                 *(int *) ((nint) self + 484) = cursor;
             }
             D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 36), *(float *) ((nint) System + 28));
-            aiu((D3DAnimetionMaster*) ((nint) self + 36), (D3DXMATRIX*) null);
+            D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 36), (D3DXMATRIX*) null);
             D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 76), *(float *) ((nint) System + 28));
-            aiu((D3DAnimetionMaster*) ((nint) self + 76), (D3DXMATRIX*) null);
+            D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 76), (D3DXMATRIX*) null);
         }
     }
     public static unsafe void SystemMenuRender(SystemMenu* self, SYSTEM_DATA* System)
     {
-        aix((D3DAnimetionMaster*) ((nint) self + 36), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
-        aix((D3DAnimetionMaster*) ((nint) self + 76), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
+        D3DAnimetionMasterRender((D3DAnimetionMaster*) ((nint) self + 36), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
+        D3DAnimetionMasterRender((D3DAnimetionMaster*) ((nint) self + 76), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
     }
     public static unsafe void SystemMenuApplyLight(SystemMenu* self, SYSTEM_DATA* System)
     {
-        ajl((CD3DLight *) ((nint) self + 380), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
+        CD3DLightApply((CD3DLight *) ((nint) self + 380), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool OPRelease(OP* self)
@@ -2755,10 +2755,10 @@ internal partial class Module
             }
             if (pressed != 0)
             {
-                ait((D3DAnimetionMaster*) ((nint) self + 4), 1u, *(float *) ((nint) self + 24) + 10f, 10f, 4);
+                D3DAnimetionMasterSetAnimetion((D3DAnimetionMaster*) ((nint) self + 4), 1u, *(float *) ((nint) self + 24) + 10f, 10f, 4);
             }
             D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 4), *(float *) ((nint) System + 28));
-            if (aiu((D3DAnimetionMaster*) ((nint) self + 4), (D3DXMATRIX*) null) == -2)
+            if (D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 4), (D3DXMATRIX*) null) == -2)
             {
                 *(int *) ((nint) System + 1848) = 1;
             }
@@ -2766,11 +2766,11 @@ internal partial class Module
     }
     public static unsafe void OPRender(OP* self, SYSTEM_DATA* System)
     {
-        aix((D3DAnimetionMaster*) ((nint) self + 4), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
+        D3DAnimetionMasterRender((D3DAnimetionMaster*) ((nint) self + 4), (IDirect3DDevice9*) *(int *) ((nint) System + 4), null, 0u);
     }
     public static unsafe void OPApplyLight(OP* self, SYSTEM_DATA* System)
     {
-        ajl((CD3DLight *) ((nint) self + 308), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
+        CD3DLightApply((CD3DLight *) ((nint) self + 308), (IDirect3DDevice9*) *(int *) ((nint) System + 4));
     }
     [System.Runtime.CompilerServices.SpecialName]
     public static unsafe STAGE_DATA* StageDataCtor(STAGE_DATA* self)
@@ -2794,7 +2794,7 @@ internal partial class Module
                 var collisions = (D3DMeshCollision*) *(int *) self;
                 if (collisions != null)
                 {
-                    atk(collisions, 3u);
+                    D3DMeshCollisionDelete(collisions, 3u);
                 }
                 *(int *) self = 0;
             }
@@ -2804,12 +2804,12 @@ internal partial class Module
             delete((void*) *(int *) ((nint) self + 4));
             *(int *) ((nint) self + 4) = 0;
         }
-        ajr((CD3DMesh *) ((nint) self + 52));
+        CD3DMeshRelease((CD3DMesh *) ((nint) self + 52));
         D3DAnimetionMasterRelease((D3DAnimetionMaster*) ((nint) self + 12));
     }
     public static unsafe void ColStageUpdate(ColStage* self, SYSTEM_DATA* System)
     {
         D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 12), *(float *) ((nint) System + 28));
-        aiu((D3DAnimetionMaster*) ((nint) self + 12), (D3DXMATRIX *) ((nint) self + 252));
+        D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 12), (D3DXMATRIX *) ((nint) self + 252));
     }
 }

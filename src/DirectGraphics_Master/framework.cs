@@ -2,19 +2,19 @@
 internal partial class Module
 {
     // DirectGraphics::UpdateFrameTime: the time of the call before
-    public static uint fl;
+    public static uint lastTime;
     // DirectGraphics::UpdateFrameTime: the time of this call
-    public static uint fk;
+    public static uint nowTime;
     // DirectGraphics::UpdateFrameTime: the time of the last frame
-    public static uint fj;
+    public static uint lastFrameTime;
     // the DirectInput that EnumJoysticksCallback and EnumObjectsCallback serve
-    public static unsafe DirectInput* kj;
+    public static unsafe DirectInput* enumDirectInput;
     // CCharacter::UpdateInput: frames until the CPU's next move
-    public static float ok;
+    public static float cpuMoveTimer;
     // CCharacter::UpdateInput: frames until the CPU's next shot
-    public static float oj;
+    public static float cpuShotTimer;
     // CCharacter::UpdateInput: the CPU mode (0 = active)
-    public static int om;
+    public static int cpuMode;
 
     public static unsafe float VecRotateRadian(D3DXVECTOR3* pVec1, D3DXVECTOR3* pVec2)
     {
@@ -26,13 +26,13 @@ internal partial class Module
         return result;
     }
     // CObject::GetFront: the object's facing (z) axis from its matrix at +4
-    public static unsafe D3DXVECTOR3* agf(CObject* self, D3DXVECTOR3* pOut)
+    public static unsafe D3DXVECTOR3* CObjectGetFront(CObject* self, D3DXVECTOR3* pOut)
     {
         Vector3Ctor(pOut, *(float *) ((nint) self + 36), *(float *) ((nint) self + 40), *(float *) ((nint) self + 44));
         return pOut;
     }
     // CObject::~CObject: lets go of the mesh it draws
-    public static unsafe void agb(CObject* self)
+    public static unsafe void CObjectDtor(CObject* self)
     {
         *(int *) ((nint) self + 132) = 0;
     }

@@ -19,7 +19,7 @@ internal partial class Module
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CD3DMeshLoad(CD3DMesh* self, IDirect3DDevice9* lpDev, sbyte* FileName)
     {
-        ajr(self);
+        CD3DMeshRelease(self);
         ID3DXBuffer* buffer;
         ID3DXMesh* mesh;
         uint count;
@@ -64,13 +64,12 @@ internal partial class Module
         }
     }
     // CD3DMesh::Draw: every subset at the matrix
-    public static unsafe void ajs(CD3DMesh* self, IDirect3DDevice9* lpDev, byte Mode, D3DXMATRIX* lpMat)
+    public static unsafe void CD3DMeshDraw(CD3DMesh* self, IDirect3DDevice9* lpDev, byte Mode, D3DXMATRIX* lpMat)
     {
         IDirect3DDevice9SetTransform(lpDev, 256, lpMat);
         CD3DMeshDrawSubsets(self, lpDev, -1);
     }
-    // CD3DMesh::Release
-    public static unsafe void ajr(CD3DMesh* self)
+    public static unsafe void CD3DMeshRelease(CD3DMesh* self)
     {
         for (var i = 0; i < *(int *) ((nint) self + 4); i++)
         {
@@ -88,17 +87,15 @@ internal partial class Module
         }
         memset(self, 0, 16u);
     }
-    // CD3DMeshEx::Release
-    public static unsafe void ajz(CD3DMeshEx* self)
+    public static unsafe void CD3DMeshExRelease(CD3DMeshEx* self)
     {
-        ajr((CD3DMesh*) self);
+        CD3DMeshRelease((CD3DMesh*) self);
     }
-    // CD3DMeshEx::`vector deleting destructor'
-    public static unsafe void* aih(CD3DMeshEx* self, uint flags)
+    public static unsafe void* CD3DMeshExDelete(CD3DMeshEx* self, uint flags)
     {
         for (var i = *(int *) ((nint) self - 4) - 1; i >= 0; i--)
         {
-            ajz((CD3DMeshEx*) ((nint) self + i * 188));
+            CD3DMeshExRelease((CD3DMeshEx*) ((nint) self + i * 188));
         }
         if ((flags & 1) != 0u)
         {
@@ -107,7 +104,7 @@ internal partial class Module
         return (void*) ((nint) self - 4);
     }
     // CD3DLight::Apply: light 0 of the device
-    public static unsafe void ajl(CD3DLight* self, IDirect3DDevice9* lpDev)
+    public static unsafe void CD3DLightApply(CD3DLight* self, IDirect3DDevice9* lpDev)
     {
         IDirect3DDevice9SetLight(lpDev, 0u, (_D3DLIGHT9*) self);
         IDirect3DDevice9LightEnable(lpDev, 0u, 1);
@@ -121,7 +118,7 @@ internal partial class Module
         Vector3Ctor((D3DXVECTOR3*) ((nint) self + 64), x, y, z);
     }
     // DirectGraphics::DrawText: len characters at x, y in an ARGB colour, with the font at +420
-    public static unsafe void afl(DirectGraphics* self, int x, int y, sbyte* str, int len, uint color)
+    public static unsafe void DirectGraphicsDrawText(DirectGraphics* self, int x, int y, sbyte* str, int len, uint color)
     {
         tagRECT rect;
         *(int *) &rect = x;
@@ -176,18 +173,15 @@ internal partial class Module
             D3DAnimetionDraw((D3DAnimetion*) (*(int *) ((nint) self + 32) + i * 36), lpDev, lpMesh, Time, &world, Alpha);
         }
     }
-    // D3DAnimetion::Render
-    public static unsafe void ahw(D3DAnimetion* self, IDirect3DDevice9* lpDev, CD3DMeshEx* lpMesh, float Time, D3DXMATRIX Mat)
+    public static unsafe void D3DAnimetionRender(D3DAnimetion* self, IDirect3DDevice9* lpDev, CD3DMeshEx* lpMesh, float Time, D3DXMATRIX Mat)
     {
         D3DAnimetionDraw(self, lpDev, lpMesh, Time, &Mat, 0);
     }
-    // D3DAnimetion::RenderEx
-    public static unsafe void ahx(D3DAnimetion* self, IDirect3DDevice9* lpDev, CD3DMeshEx* lpMesh, float Time, D3DXMATRIX Mat)
+    public static unsafe void D3DAnimetionRenderEx(D3DAnimetion* self, IDirect3DDevice9* lpDev, CD3DMeshEx* lpMesh, float Time, D3DXMATRIX Mat)
     {
         D3DAnimetionDraw(self, lpDev, lpMesh, Time, &Mat, 1);
     }
-    // D3DAnimetion::`vector deleting destructor'
-    public static unsafe void* aht(D3DAnimetion* self, uint flags)
+    public static unsafe void* D3DAnimetionDelete(D3DAnimetion* self, uint flags)
     {
         for (var i = *(int *) ((nint) self - 4) - 1; i >= 0; i--)
         {
@@ -199,8 +193,7 @@ internal partial class Module
         }
         return (void*) ((nint) self - 4);
     }
-    // D3AData::`vector deleting destructor'
-    public static unsafe void* aip(D3AData* self, uint flags)
+    public static unsafe void* D3ADataDelete(D3AData* self, uint flags)
     {
         for (var i = *(int *) ((nint) self - 4) - 1; i >= 0; i--)
         {
@@ -355,11 +348,11 @@ internal partial class Module
     {
         *(int *) self = (int) lpAnime;
         *(byte *) ((nint) self + 4) = 0;
-        ait(self, 0u, 0f, 0f, 0);
+        D3DAnimetionMasterSetAnimetion(self, 0u, 0f, 0f, 0);
     }
     // D3DAnimetionMaster::SetAnimetion: animation No becomes current and its time moves to Frame over Blend
     // frames; then Mode 4 plays on to the last frame, Mode 5 holds at Frame, Mode 0 loops
-    public static unsafe void ait(D3DAnimetionMaster* self, uint No, float Frame, float Blend, byte Mode)
+    public static unsafe void D3DAnimetionMasterSetAnimetion(D3DAnimetionMaster* self, uint No, float Frame, float Blend, byte Mode)
     {
         *(byte *) ((nint) self + 32) = (byte) No;
         *(byte *) ((nint) self + 33) = Mode;
@@ -372,7 +365,7 @@ internal partial class Module
     }
     // D3DAnimetionMaster::Update: advances the time by the speed; -2 once a Mode 4 animation has passed its
     // last frame (its root node's last key), else the frame; pMat, when given, gets the root node's matrix
-    public static unsafe int aiu(D3DAnimetionMaster* self, D3DXMATRIX* pMat)
+    public static unsafe int D3DAnimetionMasterUpdate(D3DAnimetionMaster* self, D3DXMATRIX* pMat)
     {
         if (*(int *) self == 0)
         {
@@ -415,7 +408,7 @@ internal partial class Module
     }
     // D3DAnimetionMaster::Render: the current animation at the current time under pMat (identity when null);
     // pass 0 the opaque subsets, pass 2 the transparent ones
-    public static unsafe void aix(D3DAnimetionMaster* self, IDirect3DDevice9* lpDev, D3DXMATRIX* pMat, uint Pass)
+    public static unsafe void D3DAnimetionMasterRender(D3DAnimetionMaster* self, IDirect3DDevice9* lpDev, D3DXMATRIX* pMat, uint Pass)
     {
         if (*(int *) self == 0)
         {

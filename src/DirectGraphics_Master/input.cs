@@ -28,7 +28,7 @@ internal partial class Module
         return true;
     }
     // DirectInput::EnumJoysticksCallback: a pad for the joystick, its axes from -1000 to 1000
-    public static unsafe int amn(DirectInput* self, DIDEVICEINSTANCEA* pdidInstance, void* pContext)
+    public static unsafe int DirectInputEnumJoysticksCallback(DirectInput* self, DIDEVICEINSTANCEA* pdidInstance, void* pContext)
     {
         IDirectInputDevice8A* device;
         if (IDirectInput8ACreateDevice((IDirectInput8A*) *(int *) self, (_GUID*) ((nint) pdidInstance + 4), &device, null) < 0)
@@ -44,7 +44,7 @@ internal partial class Module
         return *(ushort *) ((nint) self + 4680) < 16 ? 1 : 0;
     }
     // DirectInput::EnumObjectsCallback: the axis of the pad being made ranges from -1000 to 1000
-    public static unsafe int amo(DirectInput* self, DIDEVICEOBJECTINSTANCEA* pdidoi, void* pContext)
+    public static unsafe int DirectInputEnumObjectsCallback(DirectInput* self, DIDEVICEOBJECTINSTANCEA* pdidoi, void* pContext)
     {
         DIPROPRANGE range;
         *(int *) &range = 24;
@@ -81,8 +81,7 @@ internal partial class Module
             }
         }
     }
-    // DirectInput::Release
-    public static unsafe void aml(DirectInput* self)
+    public static unsafe void DirectInputRelease(DirectInput* self)
     {
         for (var i = 0; i < *(ushort *) ((nint) self + 4680); i++)
         {

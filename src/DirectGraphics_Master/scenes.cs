@@ -19,7 +19,7 @@ internal partial class Module
                 return false;
             }
         }
-        ait((D3DAnimetionMaster*) ((nint) self + 4), 0u, 0f, 0f, 4);
+        D3DAnimetionMasterSetAnimetion((D3DAnimetionMaster*) ((nint) self + 4), 0u, 0f, 0f, 4);
         *(byte *) ((nint) self + 412) = 1;
         return true;
     }
@@ -41,7 +41,7 @@ internal partial class Module
         }
         D3DAnimetionMasterCreate((D3DAnimetionMaster*) ((nint) self + 36), (D3DAnimetionEx*) ((nint) self + 4));
         D3DAnimetionMasterCreate((D3DAnimetionMaster*) ((nint) self + 76), (D3DAnimetionEx*) ((nint) self + 4));
-        ait((D3DAnimetionMaster*) ((nint) self + 76), 1u, 10f, 0f, 5);
+        D3DAnimetionMasterSetAnimetion((D3DAnimetionMaster*) ((nint) self + 76), 1u, 10f, 0f, 5);
         *(int *) ((nint) self + 484) = 1;
         *(byte *) ((nint) self + 488) = 1;
         return true;
@@ -101,7 +101,6 @@ internal partial class Module
         *(byte *) ((nint) self + 372) = 1;
         return true;
     }
-    // CResult::Init
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool CResultInit(CResult* self, SYSTEM_DATA* System)
     {

@@ -18,8 +18,7 @@ internal partial class Module
         IDirectSound8SetCooperativeLevel(sound, hWnd, 2u);
         return true;
     }
-    // DirectSound::Release
-    public static unsafe void alj(DirectSound* self)
+    public static unsafe void DirectSoundRelease(DirectSound* self)
     {
         if (*(int *) self != 0)
         {
@@ -42,7 +41,7 @@ internal partial class Module
         *(uint *) &chunk = 544501094u;
         if (mmioDescend(hmmio, (_MMCKINFO*) ((nint) self + 28), null, 32u) != 0u || mmioDescend(hmmio, &chunk, (_MMCKINFO*) ((nint) self + 28), 16u) != 0u)
         {
-            akz(self);
+            CWaveFileClose(self);
             return -2147467259;
         }
         var size = *(uint *) ((nint) (&chunk) + 4) > 18u ? *(uint *) ((nint) (&chunk) + 4) : 18u;
@@ -54,7 +53,7 @@ internal partial class Module
         *(uint *) ((nint) self + 8) = 1635017060u;
         if (mmioDescend(hmmio, (_MMCKINFO*) ((nint) self + 8), (_MMCKINFO*) ((nint) self + 28), 16u) != 0u)
         {
-            akz(self);
+            CWaveFileClose(self);
             return -2147467259;
         }
         *(int *) ((nint) self + 48) = *(int *) ((nint) self + 12);
@@ -74,8 +73,7 @@ internal partial class Module
         *pdwSizeRead = (uint) mmioRead((HMMIO__*) *(int *) ((nint) self + 4), (sbyte*) pBuffer, (int) (dwSizeToRead < CWaveFileGetSize(self) ? dwSizeToRead : CWaveFileGetSize(self)));
         return 0;
     }
-    // CWaveFile::Close
-    public static unsafe int akz(CWaveFile* self)
+    public static unsafe int CWaveFileClose(CWaveFile* self)
     {
         if (*(int *) ((nint) self + 4) != 0)
         {
@@ -122,7 +120,7 @@ internal partial class Module
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public static unsafe bool DSoundBufferSet(DSoundBuffer* self, IDirectSoundBuffer8* lpBuffer, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Is3D)
     {
-        alr(self);
+        DSoundBufferRelease(self);
         *(int *) self = (int) lpBuffer;
         if (Is3D)
         {
@@ -136,8 +134,7 @@ internal partial class Module
         }
         return true;
     }
-    // DSoundBuffer::Release
-    public static unsafe void alr(DSoundBuffer* self)
+    public static unsafe void DSoundBufferRelease(DSoundBuffer* self)
     {
         if (*(int *) ((nint) self + 4) != 0)
         {
@@ -151,8 +148,7 @@ internal partial class Module
         }
         *(byte *) ((nint) self + 8) = 0;
     }
-    // DSoundBuffer::`vector deleting destructor'
-    public static unsafe void* ame(DSoundBuffer* self, uint flags)
+    public static unsafe void* DSoundBufferDelete(DSoundBuffer* self, uint flags)
     {
         for (var i = *(int *) ((nint) self - 4) - 1; i >= 0; i--)
         {
@@ -165,7 +161,7 @@ internal partial class Module
         return (void*) ((nint) self - 4);
     }
     // DSoundBuffer::SetDistance: the 3D buffer's minimum and maximum distance
-    public static unsafe void aly(DSoundBuffer* self, float Min, float Max)
+    public static unsafe void DSoundBufferSetDistance(DSoundBuffer* self, float Min, float Max)
     {
         if (DSoundBufferIs3D(self))
         {
@@ -174,7 +170,7 @@ internal partial class Module
         }
     }
     // DSoundBuffer::SetPosition: the 3D buffer's position and velocity
-    public static unsafe void alx(DSoundBuffer* self, float x, float y, float z, float SpeedX, float SpeedY, float SpeedZ)
+    public static unsafe void DSoundBufferSetPosition(DSoundBuffer* self, float x, float y, float z, float SpeedX, float SpeedY, float SpeedZ)
     {
         if (DSoundBufferIs3D(self))
         {
@@ -183,7 +179,7 @@ internal partial class Module
         }
     }
     // DSoundBuffer::Play: from the start, once or looping
-    public static unsafe void alv(DSoundBuffer* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Loop)
+    public static unsafe void DSoundBufferPlay(DSoundBuffer* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Loop)
     {
         IDirectSoundBuffer8Stop((IDirectSoundBuffer8*) *(int *) DSoundBufferGetBuffer(self));
         IDirectSoundBuffer8SetCurrentPosition((IDirectSoundBuffer8*) *(int *) DSoundBufferGetBuffer(self), 0u);

@@ -128,7 +128,7 @@ internal partial class Module
     }
     // DirectGraphics::Run: the messages, and between them a frame whenever one is due: the Appli's update,
     // then the scene drawn; ends with WM_QUIT's wParam
-    public static unsafe int afe(DirectGraphics* self)
+    public static unsafe int DirectGraphicsRun(DirectGraphics* self)
     {
         tagMSG msg;
         timeBeginPeriod(1u);
@@ -158,7 +158,7 @@ internal partial class Module
         return *(int *) ((nint) (&msg) + 8);
     }
     // DirectGraphics::ChangeFullScreen: windowed and full screen in turn, at the same size
-    public static unsafe void afg(DirectGraphics* self)
+    public static unsafe void DirectGraphicsChangeFullScreen(DirectGraphics* self)
     {
         *(int *) ((nint) self + 88) = *(int *) ((nint) self + 88) != 0 ? 0 : 1;
         var style = *(int *) ((nint) self + 88) != 0 ? 282001408 : -1879048192;
@@ -174,7 +174,7 @@ internal partial class Module
     }
     // DirectGraphics::SetWindowSize: the window and the back buffer at the size, the 2D scale against the
     // 640x480 that the game is drawn for
-    public static unsafe void afh(DirectGraphics* self, ushort Width, ushort Height)
+    public static unsafe void DirectGraphicsSetWindowSize(DirectGraphics* self, ushort Width, ushort Height)
     {
         *(ushort *) ((nint) self + 468) = Width;
         *(ushort *) ((nint) self + 470) = Height;
