@@ -1059,7 +1059,7 @@ internal partial class Module
         var frameTime = 1000f / *(ushort*) ((nint) self + 488);
         lastTime = nowTime;
         nowTime = timeGetTime();
-        *(float *) ((nint) self + 492) = (float) (nowTime - lastTime) / frameTime / 2f;
+        *(float *) ((nint) self + 492) = (nowTime - lastTime) / frameTime / 2f;
         if (*(float *) ((nint) self + 492) > 2.5f)
         {
             *(float *) ((nint) self + 492) = 2.5f;
@@ -1069,7 +1069,7 @@ internal partial class Module
             return 0;
         }
         int result;
-        if ((float) (nowTime - lastFrameTime) > frameTime + 30f)
+        if (nowTime - lastFrameTime > frameTime + 30f)
         {
             lastFrameTime = nowTime;
             result = -1;
@@ -2409,11 +2409,11 @@ internal partial class Module
             {
                 if (item == *(int *) ((nint) self + 1748 + *(int *) ((nint) self + 1744) * 4) && i == *(int *) ((nint) self + 1744))
                 {
-                    DirectGraphicsDrawText((DirectGraphics*) *(int *) System, (int) (double) (*(float *) ((nint) self + 1764 + i * 4)) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3368601855u);
+                    DirectGraphicsDrawText((DirectGraphics*) *(int *) System, (int) *(float *) ((nint) self + 1764 + i * 4) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3368601855u);
                 }
                 else
                 {
-                    DirectGraphicsDrawText((DirectGraphics*) *(int *) System, (int) (double) (*(float *) ((nint) self + 1764 + i * 4)) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3362022655u);
+                    DirectGraphicsDrawText((DirectGraphics*) *(int *) System, (int) *(float *) ((nint) self + 1764 + i * 4) + offset, lineY, (sbyte*) ((nint) self + 497 + i * 300 + item * 30), (int) strlen((sbyte*) ((nint) self + 497 + i * 300 + item * 30)), 3362022655u);
                 }
                 offset += *(byte *) ((nint) self + 1701 + i * 10 + item) * 15;
             }
@@ -2713,9 +2713,9 @@ internal partial class Module
                 *(int *) ((nint) self + 484) = cursor;
             }
             D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 36), *(float *) ((nint) System + 28));
-            D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 36), (D3DXMATRIX*) null);
+            D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 36), null);
             D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 76), *(float *) ((nint) System + 28));
-            D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 76), (D3DXMATRIX*) null);
+            D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 76), null);
         }
     }
     public static unsafe void SystemMenuRender(SystemMenu* self, SYSTEM_DATA* System)
@@ -2758,7 +2758,7 @@ internal partial class Module
                 D3DAnimetionMasterSetAnimetion((D3DAnimetionMaster*) ((nint) self + 4), 1u, *(float *) ((nint) self + 24) + 10f, 10f, 4);
             }
             D3DAnimetionMasterSetSpeed((D3DAnimetionMaster*) ((nint) self + 4), *(float *) ((nint) System + 28));
-            if (D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 4), (D3DXMATRIX*) null) == -2)
+            if (D3DAnimetionMasterUpdate((D3DAnimetionMaster*) ((nint) self + 4), null) == -2)
             {
                 *(int *) ((nint) System + 1848) = 1;
             }

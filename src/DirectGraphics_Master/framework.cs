@@ -22,8 +22,7 @@ internal partial class Module
         D3DXVECTOR3 v2;
         D3DXVec3Normalize(&v1, pVec1);
         D3DXVec3Normalize(&v2, pVec2);
-        var result = acosf(D3DXVec3Dot(&v1, &v2));
-        return result;
+        return acosf(D3DXVec3Dot(&v1, &v2));
     }
     // CObject::GetFront: the object's facing (z) axis from its matrix at +4
     public static unsafe D3DXVECTOR3* CObjectGetFront(CObject* self, D3DXVECTOR3* pOut)
