@@ -43,7 +43,7 @@ internal partial class Module
         }
         return at;
     }
-    public static unsafe IDirect3D9* Direct3DCreate9(uint p0)
+    public static unsafe IDirect3D9* Direct3DCreate9(uint SDKVersion)
     {
         return (IDirect3D9*) StandInObject(4u);
     }

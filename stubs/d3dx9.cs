@@ -1,7 +1,7 @@
 // Stand-in for d3dx9.dll: the D3DX math, computed for real (row vectors, matrices of 16 floats row by row).
 internal partial class Module
 {
-    public static unsafe D3DXMATRIX * D3DXMatrixMultiply(D3DXMATRIX* p0, D3DXMATRIX* p1, D3DXMATRIX* p2)
+    public static unsafe D3DXMATRIX * D3DXMatrixMultiply(D3DXMATRIX* pOut, D3DXMATRIX* pM1, D3DXMATRIX* pM2)
     {
         var product = stackalloc float[16];
         for (var row = 0; row < 4; row++)
@@ -11,23 +11,23 @@ internal partial class Module
                 var sum = 0f;
                 for (var k = 0; k < 4; k++)
                 {
-                    sum += ((float*) p1)[row * 4 + k] * ((float*) p2)[k * 4 + column];
+                    sum += ((float*) pM1)[row * 4 + k] * ((float*) pM2)[k * 4 + column];
                 }
                 product[row * 4 + column] = sum;
             }
         }
-        memcpy(p0, product, 64u);
-        return p0;
+        memcpy(pOut, product, 64u);
+        return pOut;
     }
     // Gauss-Jordan elimination with partial pivoting; null when the matrix has no inverse
-    public static unsafe D3DXMATRIX * D3DXMatrixInverse(D3DXMATRIX* p0, float* p1, D3DXMATRIX* p2)
+    public static unsafe D3DXMATRIX * D3DXMatrixInverse(D3DXMATRIX* pOut, float* pDeterminant, D3DXMATRIX* pM)
     {
         var work = stackalloc double[32];
         for (var row = 0; row < 4; row++)
         {
             for (var column = 0; column < 4; column++)
             {
-                work[row * 8 + column] = ((float*) p2)[row * 4 + column];
+                work[row * 8 + column] = ((float*) pM)[row * 4 + column];
                 work[row * 8 + 4 + column] = row == column ? 1.0 : 0.0;
             }
         }
@@ -74,42 +74,42 @@ internal partial class Module
                 }
             }
         }
-        if (p1 != null)
+        if (pDeterminant != null)
         {
-            *p1 = (float) determinant;
+            *pDeterminant = (float) determinant;
         }
         for (var row = 0; row < 4; row++)
         {
             for (var column = 0; column < 4; column++)
             {
-                ((float*) p0)[row * 4 + column] = (float) work[row * 8 + 4 + column];
+                ((float*) pOut)[row * 4 + column] = (float) work[row * 8 + 4 + column];
             }
         }
-        return p0;
+        return pOut;
     }
-    public static unsafe D3DXMATRIX * D3DXMatrixPerspectiveFovLH(D3DXMATRIX* p0, float p1, float p2, float p3, float p4)
+    public static unsafe D3DXMATRIX * D3DXMatrixPerspectiveFovLH(D3DXMATRIX* pOut, float fovy, float Aspect, float zn, float zf)
     {
-        var yScale = (float) (1.0 / System.Math.Tan(p1 / 2.0));
-        memset(p0, 0, 64u);
-        ((float*) p0)[0] = yScale / p2;
-        ((float*) p0)[5] = yScale;
-        ((float*) p0)[10] = p4 / (p4 - p3);
-        ((float*) p0)[11] = 1f;
-        ((float*) p0)[14] = -p3 * p4 / (p4 - p3);
-        return p0;
+        var yScale = (float) (1.0 / System.Math.Tan(fovy / 2.0));
+        memset(pOut, 0, 64u);
+        ((float*) pOut)[0] = yScale / Aspect;
+        ((float*) pOut)[5] = yScale;
+        ((float*) pOut)[10] = zf / (zf - zn);
+        ((float*) pOut)[11] = 1f;
+        ((float*) pOut)[14] = -zn * zf / (zf - zn);
+        return pOut;
     }
-    public static unsafe D3DXVECTOR3 * D3DXVec3Normalize(D3DXVECTOR3 * p0, D3DXVECTOR3 * p1)
+    public static unsafe D3DXVECTOR3 * D3DXVec3Normalize(D3DXVECTOR3 * pOut, D3DXVECTOR3 * pV)
     {
-        var length = D3DXVec3Length(p1);
+        var length = D3DXVec3Length(pV);
         if (length == 0f)
         {
-            Vector3Ctor(p0, 0f, 0f, 0f);
+            Vector3Ctor(pOut, 0f, 0f, 0f);
         }
         else
         {
-            Vector3Ctor(p0, *(float *) p1 / length, *(float *) ((nint) p1 + 4) / length, *(float *) ((nint) p1 + 8) / length);
+            Vector3Ctor(pOut, *(float *) pV / length, *(float *) ((nint) pV + 4) / length, *(float *) ((nint) pV + 8) / length);
         }
-        return p0;
+        return pOut;
     }
 }
 // D3DX objects, in the arena with their reference count at +0: ID3DXMesh {+4 device, +8 file, +12 subsets},
@@ -117,69 +117,69 @@ internal partial class Module
 // ID3DXFont {+4 device}. Draws go to the device's frame print-out.
 internal partial class Module
 {
-    public static unsafe D3DXMATRIX * D3DXMatrixTranslation(D3DXMATRIX* p0, float p1, float p2, float p3)
+    public static unsafe D3DXMATRIX * D3DXMatrixTranslation(D3DXMATRIX* pOut, float x, float y, float z)
     {
-        D3DXMatrixIdentity(p0);
-        ((float*) p0)[12] = p1;
-        ((float*) p0)[13] = p2;
-        ((float*) p0)[14] = p3;
-        return p0;
+        D3DXMatrixIdentity(pOut);
+        ((float*) pOut)[12] = x;
+        ((float*) pOut)[13] = y;
+        ((float*) pOut)[14] = z;
+        return pOut;
     }
-    public static unsafe D3DXMATRIX * D3DXMatrixScaling(D3DXMATRIX* p0, float p1, float p2, float p3)
+    public static unsafe D3DXMATRIX * D3DXMatrixScaling(D3DXMATRIX* pOut, float sx, float sy, float sz)
     {
-        D3DXMatrixIdentity(p0);
-        ((float*) p0)[0] = p1;
-        ((float*) p0)[5] = p2;
-        ((float*) p0)[10] = p3;
-        return p0;
+        D3DXMatrixIdentity(pOut);
+        ((float*) pOut)[0] = sx;
+        ((float*) pOut)[5] = sy;
+        ((float*) pOut)[10] = sz;
+        return pOut;
     }
     // a rotation in the plane of the axes a and b (0 x, 1 y, 2 z): about x is (1, 2), about y (2, 0), about z (0, 1)
-    static unsafe D3DXMATRIX* D3DXMatrixRotationPlane(D3DXMATRIX* p0, int a, int b, float p1)
+    static unsafe D3DXMATRIX* D3DXMatrixRotationPlane(D3DXMATRIX* pOut, int a, int b, float Angle)
     {
-        D3DXMatrixIdentity(p0);
-        ((float*) p0)[a * 5] = cosf(p1);
-        ((float*) p0)[a * 4 + b] = sinf(p1);
-        ((float*) p0)[b * 4 + a] = -sinf(p1);
-        ((float*) p0)[b * 5] = cosf(p1);
-        return p0;
+        D3DXMatrixIdentity(pOut);
+        ((float*) pOut)[a * 5] = cosf(Angle);
+        ((float*) pOut)[a * 4 + b] = sinf(Angle);
+        ((float*) pOut)[b * 4 + a] = -sinf(Angle);
+        ((float*) pOut)[b * 5] = cosf(Angle);
+        return pOut;
     }
     // roll about z, then pitch about x, then yaw about y
-    public static unsafe D3DXMATRIX * D3DXMatrixRotationYawPitchRoll(D3DXMATRIX* p0, float p1, float p2, float p3)
+    public static unsafe D3DXMATRIX * D3DXMatrixRotationYawPitchRoll(D3DXMATRIX* pOut, float Yaw, float Pitch, float Roll)
     {
         D3DXMATRIX rotation;
-        D3DXMatrixRotationPlane(p0, 0, 1, p3);
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&rotation, 1, 2, p2));
-        return D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&rotation, 2, 0, p1));
+        D3DXMatrixRotationPlane(pOut, 0, 1, Roll);
+        D3DXMatrixMultiply(pOut, pOut, D3DXMatrixRotationPlane(&rotation, 1, 2, Pitch));
+        return D3DXMatrixMultiply(pOut, pOut, D3DXMatrixRotationPlane(&rotation, 2, 0, Yaw));
     }
     // scaling about the scaling centre turned by the scaling rotation, rotation about the rotation centre, translation
-    public static unsafe D3DXMATRIX * D3DXMatrixTransformation2D(D3DXMATRIX* p0, D3DXVECTOR2* p1, float p2, D3DXVECTOR2* p3, D3DXVECTOR2* p4, float p5, D3DXVECTOR2* p6)
+    public static unsafe D3DXMATRIX * D3DXMatrixTransformation2D(D3DXMATRIX* pOut, D3DXVECTOR2* pScalingCenter, float ScalingRotation, D3DXVECTOR2* pScaling, D3DXVECTOR2* pRotationCenter, float Rotation, D3DXVECTOR2* pTranslation)
     {
         D3DXMATRIX step;
-        var sx = p1 != null ? *(float *) p1 : 0f;
-        var sy = p1 != null ? *(float *) ((nint) p1 + 4) : 0f;
-        var rx = p4 != null ? *(float *) p4 : 0f;
-        var ry = p4 != null ? *(float *) ((nint) p4 + 4) : 0f;
-        D3DXMatrixTranslation(p0, -sx, -sy, 0f);
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&step, 0, 1, -p2));
-        if (p3 != null)
+        var sx = pScalingCenter != null ? *(float *) pScalingCenter : 0f;
+        var sy = pScalingCenter != null ? *(float *) ((nint) pScalingCenter + 4) : 0f;
+        var rx = pRotationCenter != null ? *(float *) pRotationCenter : 0f;
+        var ry = pRotationCenter != null ? *(float *) ((nint) pRotationCenter + 4) : 0f;
+        D3DXMatrixTranslation(pOut, -sx, -sy, 0f);
+        D3DXMatrixMultiply(pOut, pOut, D3DXMatrixRotationPlane(&step, 0, 1, -ScalingRotation));
+        if (pScaling != null)
         {
-            D3DXMatrixMultiply(p0, p0, D3DXMatrixScaling(&step, *(float *) p3, *(float *) ((nint) p3 + 4), 1f));
+            D3DXMatrixMultiply(pOut, pOut, D3DXMatrixScaling(&step, *(float *) pScaling, *(float *) ((nint) pScaling + 4), 1f));
         }
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&step, 0, 1, p2));
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixTranslation(&step, sx - rx, sy - ry, 0f));
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixRotationPlane(&step, 0, 1, p5));
-        D3DXMatrixMultiply(p0, p0, D3DXMatrixTranslation(&step, rx, ry, 0f));
-        if (p6 != null)
+        D3DXMatrixMultiply(pOut, pOut, D3DXMatrixRotationPlane(&step, 0, 1, ScalingRotation));
+        D3DXMatrixMultiply(pOut, pOut, D3DXMatrixTranslation(&step, sx - rx, sy - ry, 0f));
+        D3DXMatrixMultiply(pOut, pOut, D3DXMatrixRotationPlane(&step, 0, 1, Rotation));
+        D3DXMatrixMultiply(pOut, pOut, D3DXMatrixTranslation(&step, rx, ry, 0f));
+        if (pTranslation != null)
         {
-            D3DXMatrixMultiply(p0, p0, D3DXMatrixTranslation(&step, *(float *) p6, *(float *) ((nint) p6 + 4), 0f));
+            D3DXMatrixMultiply(pOut, pOut, D3DXMatrixTranslation(&step, *(float *) pTranslation, *(float *) ((nint) pTranslation + 4), 0f));
         }
-        return p0;
+        return pOut;
     }
-    public static unsafe int D3DXCreateSprite(IDirect3DDevice9* p0, ID3DXSprite** p1)
+    public static unsafe int D3DXCreateSprite(IDirect3DDevice9* pDevice, ID3DXSprite** ppSprite)
     {
-        *p1 = (ID3DXSprite*) StandInObject(72u);
-        *(int *) ((nint) (*p1) + 4) = (int) p0;
-        D3DXMatrixIdentity((D3DXMATRIX*) ((nint) (*p1) + 8));
+        *ppSprite = (ID3DXSprite*) StandInObject(72u);
+        *(int *) ((nint) (*ppSprite) + 4) = (int) pDevice;
+        D3DXMatrixIdentity((D3DXMATRIX*) ((nint) (*ppSprite) + 8));
         return 0;
     }
     public static unsafe int ID3DXSpriteBegin(ID3DXSprite* self, uint Flags)
@@ -208,10 +208,10 @@ internal partial class Module
     {
         return (uint) StandInRelease(self);
     }
-    public static unsafe int D3DXCreateFontIndirectA(IDirect3DDevice9* p0, _D3DXFONT_DESCA* p1, ID3DXFont** p2)
+    public static unsafe int D3DXCreateFontIndirectA(IDirect3DDevice9* pDevice, _D3DXFONT_DESCA* pDesc, ID3DXFont** ppFont)
     {
-        *p2 = (ID3DXFont*) StandInObject(8u);
-        *(int *) ((nint) (*p2) + 4) = (int) p0;
+        *ppFont = (ID3DXFont*) StandInObject(8u);
+        *(int *) ((nint) (*ppFont) + 4) = (int) pDevice;
         return 0;
     }
     // draws at the rectangle's top left; nothing when there are no characters
@@ -230,14 +230,14 @@ internal partial class Module
         return (uint) StandInRelease(self);
     }
     // fails (D3DXERR_INVALIDDATA) for a file that cannot be read
-    public static unsafe int D3DXCreateTextureFromFileA(IDirect3DDevice9* p0, sbyte* p1, IDirect3DTexture9** p2)
+    public static unsafe int D3DXCreateTextureFromFileA(IDirect3DDevice9* pDevice, sbyte* pSrcFile, IDirect3DTexture9** ppTexture)
     {
-        if (!System.IO.File.Exists(new string(p1)))
+        if (!System.IO.File.Exists(new string(pSrcFile)))
         {
             return -2005529767;
         }
-        *p2 = (IDirect3DTexture9*) StandInObject(8u);
-        *(int *) ((nint) (*p2) + 4) = (int) StandInString(p1);
+        *ppTexture = (IDirect3DTexture9*) StandInObject(8u);
+        *(int *) ((nint) (*ppTexture) + 4) = (int) StandInString(pSrcFile);
         return 0;
     }
     public static unsafe uint IDirect3DTexture9Release(IDirect3DTexture9* self)
@@ -251,12 +251,12 @@ internal partial class Module
     // reads a text .x file: its Material templates (face colour, power, specular, emissive, TextureFilename)
     // become the materials, one subset each; a file without materials has one white subset. E_FAIL when
     // the file is missing or has no "xof " header.
-    public static unsafe int D3DXLoadMeshFromXA(sbyte* p0, uint p1, IDirect3DDevice9* p2, ID3DXBuffer** p3, ID3DXBuffer** p4, ID3DXBuffer** p5, uint* p6, ID3DXMesh** p7)
+    public static unsafe int D3DXLoadMeshFromXA(sbyte* pFilename, uint Options, IDirect3DDevice9* pD3DDevice, ID3DXBuffer** ppAdjacency, ID3DXBuffer** ppMaterials, ID3DXBuffer** ppEffectInstances, uint* pNumMaterials, ID3DXMesh** ppMesh)
     {
         string text;
         try
         {
-            text = System.IO.File.ReadAllText(new string(p0));
+            text = System.IO.File.ReadAllText(new string(pFilename));
         }
         catch (System.Exception)
         {
@@ -304,26 +304,26 @@ internal partial class Module
             }
         }
         var mesh = (ID3DXMesh*) StandInObject(16u);
-        *(int *) ((nint) mesh + 4) = (int) p2;
-        *(int *) ((nint) mesh + 8) = (int) StandInString(p0);
+        *(int *) ((nint) mesh + 4) = (int) pD3DDevice;
+        *(int *) ((nint) mesh + 8) = (int) StandInString(pFilename);
         *(int *) ((nint) mesh + 12) = count;
-        *p7 = mesh;
-        *p6 = (uint) count;
-        if (p4 != null)
+        *ppMesh = mesh;
+        *pNumMaterials = (uint) count;
+        if (ppMaterials != null)
         {
-            *p4 = buffer;
+            *ppMaterials = buffer;
         }
         else
         {
             ID3DXBufferRelease(buffer);
         }
-        if (p3 != null)
+        if (ppAdjacency != null)
         {
-            *p3 = null;
+            *ppAdjacency = null;
         }
-        if (p5 != null)
+        if (ppEffectInstances != null)
         {
-            *p5 = null;
+            *ppEffectInstances = null;
         }
         return 0;
     }

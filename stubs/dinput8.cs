@@ -47,9 +47,9 @@ internal partial class Module
         }
         return 0;
     }
-    public static unsafe int DirectInput8Create(HINSTANCE__* p0, uint p1, _GUID* p2, void** p3, IUnknown* p4)
+    public static unsafe int DirectInput8Create(HINSTANCE__* hinst, uint dwVersion, _GUID* riidltf, void** ppvOut, IUnknown* punkOuter)
     {
-        *p3 = StandInObject(4u);
+        *ppvOut = StandInObject(4u);
         return 0;
     }
     public static unsafe uint IDirectInput8ARelease(IDirectInput8A* self)

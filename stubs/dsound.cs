@@ -6,9 +6,9 @@ internal partial class Module
 {
     public static readonly unsafe _GUID* IID_IDirectSound3DBuffer = StandInGuid(0x279AFA86u);
 
-    public static unsafe int DirectSoundCreate8(_GUID* p0, IDirectSound8** p1, IUnknown* p2)
+    public static unsafe int DirectSoundCreate8(_GUID* pcGuidDevice, IDirectSound8** ppDS8, IUnknown* pUnkOuter)
     {
-        *p1 = (IDirectSound8*) StandInObject(8u);
+        *ppDS8 = (IDirectSound8*) StandInObject(8u);
         return 0;
     }
     public static unsafe int IDirectSound8SetCooperativeLevel(IDirectSound8* self, HWND__* hwnd, uint dwLevel)

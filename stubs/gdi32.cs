@@ -14,7 +14,7 @@ internal partial class Module
         memset((void*) *(int *) ((nint) dc + 8), 0, (uint) (w * h * 4));
         return dc;
     }
-    public static unsafe HDC__ * GetDC(HWND__* p0)
+    public static unsafe HDC__ * GetDC(HWND__* hWnd)
     {
         if (ScreenDC == null)
         {
@@ -22,76 +22,76 @@ internal partial class Module
         }
         return ScreenDC;
     }
-    public static unsafe int ReleaseDC(HWND__* p0, HDC__* p1)
+    public static unsafe int ReleaseDC(HWND__* hWnd, HDC__* hDC)
     {
         return 1;
     }
-    public static unsafe HRGN__* CreateRectRgn(int p0, int p1, int p2, int p3)
+    public static unsafe HRGN__* CreateRectRgn(int x1, int y1, int x2, int y2)
     {
         var region = (HRGN__*) malloc(8u);
         *(int *) region = 0;
         *(int *) ((nint) region + 4) = 0;
-        if (p0 < p2 && p1 < p3)
+        if (x1 < x2 && y1 < y2)
         {
             var rect = (int*) malloc(16u);
-            rect[0] = p0;
-            rect[1] = p1;
-            rect[2] = p2;
-            rect[3] = p3;
+            rect[0] = x1;
+            rect[1] = y1;
+            rect[2] = x2;
+            rect[3] = y2;
             *(int *) region = 1;
             *(int *) ((nint) region + 4) = (int) rect;
         }
         return region;
     }
     // only RGN_OR (2): the rectangles of both
-    public static unsafe int CombineRgn(HRGN__* p0, HRGN__* p1, HRGN__* p2, int p3)
+    public static unsafe int CombineRgn(HRGN__* hrgnDst, HRGN__* hrgnSrc1, HRGN__* hrgnSrc2, int iMode)
     {
-        var count1 = *(int *) p1;
-        var count2 = *(int *) p2;
+        var count1 = *(int *) hrgnSrc1;
+        var count2 = *(int *) hrgnSrc2;
         var rects = (byte*) malloc((uint) ((count1 + count2) * 16));
-        memcpy(rects, (void*) *(int *) ((nint) p1 + 4), (uint) (count1 * 16));
-        memcpy(rects + count1 * 16, (void*) *(int *) ((nint) p2 + 4), (uint) (count2 * 16));
-        free((void*) *(int *) ((nint) p0 + 4));
-        *(int *) p0 = count1 + count2;
-        *(int *) ((nint) p0 + 4) = (int) rects;
-        return *(int *) p0 == 0 ? 1 : (*(int *) p0 == 1 ? 2 : 3);
+        memcpy(rects, (void*) *(int *) ((nint) hrgnSrc1 + 4), (uint) (count1 * 16));
+        memcpy(rects + count1 * 16, (void*) *(int *) ((nint) hrgnSrc2 + 4), (uint) (count2 * 16));
+        free((void*) *(int *) ((nint) hrgnDst + 4));
+        *(int *) hrgnDst = count1 + count2;
+        *(int *) ((nint) hrgnDst + 4) = (int) rects;
+        return *(int *) hrgnDst == 0 ? 1 : (*(int *) hrgnDst == 1 ? 2 : 3);
     }
-    public static unsafe int DeleteObject(void * p0)
+    public static unsafe int DeleteObject(void * ho)
     {
-        if (p0 == null)
+        if (ho == null)
         {
             return 0;
         }
-        free((void*) *(int *) ((nint) p0 + 4));
-        free(p0);
+        free((void*) *(int *) ((nint) ho + 4));
+        free(ho);
         return 1;
     }
     // copies the source rectangle of a DIB onto the destination rectangle, scaling it, mirrored where the
     // signs of the sizes differ; rows of a DIB are 4-byte aligned and bottom-up when its height is positive
-    public static unsafe int StretchDIBits(HDC__* p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8, void* p9, tagBITMAPINFO* p10, uint p11, uint p12)
+    public static unsafe int StretchDIBits(HDC__* hdc, int xDest, int yDest, int DestWidth, int DestHeight, int xSrc, int ySrc, int SrcWidth, int SrcHeight, void* lpBits, tagBITMAPINFO* lpbmi, uint iUsage, uint rop)
     {
-        var width = *(int *) ((nint) p10 + 4);
-        var height = *(int *) ((nint) p10 + 8);
-        var pixelBytes = *(ushort *) ((nint) p10 + 14) >> 3;
+        var width = *(int *) ((nint) lpbmi + 4);
+        var height = *(int *) ((nint) lpbmi + 8);
+        var pixelBytes = *(ushort *) ((nint) lpbmi + 14) >> 3;
         var pitch = (width * pixelBytes + 3) & ~3;
-        var dw = p3 < 0 ? -p3 : p3;
-        var dh = p4 < 0 ? -p4 : p4;
-        var left = p3 < 0 ? p1 + p3 + 1 : p1;
-        var top = p4 < 0 ? p2 + p4 + 1 : p2;
-        var flipX = (p3 < 0) != (p7 < 0);
-        var flipY = (p4 < 0) != (p8 < 0);
-        var sw = p7 < 0 ? -p7 : p7;
-        var sh = p8 < 0 ? -p8 : p8;
-        var pixels = (int*) *(int *) ((nint) p0 + 8);
+        var dw = DestWidth < 0 ? -DestWidth : DestWidth;
+        var dh = DestHeight < 0 ? -DestHeight : DestHeight;
+        var left = DestWidth < 0 ? xDest + DestWidth + 1 : xDest;
+        var top = DestHeight < 0 ? yDest + DestHeight + 1 : yDest;
+        var flipX = (DestWidth < 0) != (SrcWidth < 0);
+        var flipY = (DestHeight < 0) != (SrcHeight < 0);
+        var sw = SrcWidth < 0 ? -SrcWidth : SrcWidth;
+        var sh = SrcHeight < 0 ? -SrcHeight : SrcHeight;
+        var pixels = (int*) *(int *) ((nint) hdc + 8);
         for (var j = 0; j < dh; j++)
         {
             var y = top + j;
-            if (y < 0 || y >= *(int *) ((nint) p0 + 4))
+            if (y < 0 || y >= *(int *) ((nint) hdc + 4))
             {
                 continue;
             }
             var v = (flipY ? dh - 1 - j : j) * sh / dh;
-            var row = height > 0 ? p6 + sh - 1 - v : p6 + v;
+            var row = height > 0 ? ySrc + sh - 1 - v : ySrc + v;
             if (row < 0 || row >= (height > 0 ? height : -height))
             {
                 continue;
@@ -99,13 +99,13 @@ internal partial class Module
             for (var i = 0; i < dw; i++)
             {
                 var x = left + i;
-                var column = p5 + (flipX ? dw - 1 - i : i) * sw / dw;
-                if (x < 0 || x >= *(int *) p0 || column < 0 || column >= width)
+                var column = xSrc + (flipX ? dw - 1 - i : i) * sw / dw;
+                if (x < 0 || x >= *(int *) hdc || column < 0 || column >= width)
                 {
                     continue;
                 }
-                var source = (byte*) p9 + row * pitch + column * pixelBytes;
-                pixels[y * *(int *) p0 + x] = *(source + 2) << 16 | *(source + 1) << 8 | *source;
+                var source = (byte*) lpBits + row * pitch + column * pixelBytes;
+                pixels[y * *(int *) hdc + x] = *(source + 2) << 16 | *(source + 1) << 8 | *source;
             }
         }
         return dh;

@@ -7,18 +7,18 @@ internal partial class Module
     static System.Collections.Generic.Dictionary<int, System.IO.FileStream> FileHandles = new System.Collections.Generic.Dictionary<int, System.IO.FileStream>();
     static int FileHandleNext = 4;
 
-    public static unsafe void* CreateFileA(sbyte* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6)
+    public static unsafe void* CreateFileA(sbyte* lpFileName, uint dwDesiredAccess, uint dwShareMode, _SECURITY_ATTRIBUTES* lpSecurityAttributes, uint dwCreationDisposition, uint dwFlagsAndAttributes, void* hTemplateFile)
     {
-        var access = (p1 & 2147483648u) != 0u ? System.IO.FileAccess.Read : (System.IO.FileAccess) 0;
-        if ((p1 & 1073741824u) != 0u)
+        var access = (dwDesiredAccess & 2147483648u) != 0u ? System.IO.FileAccess.Read : 0;
+        if ((dwDesiredAccess & 1073741824u) != 0u)
         {
             access |= System.IO.FileAccess.Write;
         }
         // CREATE_ALWAYS (2) or OPEN_EXISTING (3), the two that the program asks for
-        var mode = p4 == 2u ? System.IO.FileMode.Create : System.IO.FileMode.Open;
+        var mode = dwCreationDisposition == 2u ? System.IO.FileMode.Create : System.IO.FileMode.Open;
         try
         {
-            var stream = new System.IO.FileStream(new string(p0), mode, access, (System.IO.FileShare) (p2 & 3u));
+            var stream = new System.IO.FileStream(new string(lpFileName), mode, access, (System.IO.FileShare) (dwShareMode & 3u));
             var handle = FileHandleNext;
             FileHandleNext += 4;
             FileHandles[handle] = stream;
@@ -29,30 +29,30 @@ internal partial class Module
             return (void*) -1;
         }
     }
-    public static unsafe uint GetFileSize(void* p0, uint* p1)
+    public static unsafe uint GetFileSize(void* hFile, uint* lpFileSizeHigh)
     {
-        if (!FileHandles.TryGetValue((int) p0, out var stream))
+        if (!FileHandles.TryGetValue((int) hFile, out var stream))
         {
             return uint.MaxValue;
         }
-        if (p1 != null)
+        if (lpFileSizeHigh != null)
         {
-            *p1 = (uint) (stream.Length >> 32);
+            *lpFileSizeHigh = (uint) (stream.Length >> 32);
         }
         return (uint) stream.Length;
     }
-    public static unsafe int ReadFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4)
+    public static unsafe int ReadFile(void* hFile, void* lpBuffer, uint nNumberOfBytesToRead, uint* lpNumberOfBytesRead, _OVERLAPPED* lpOverlapped)
     {
-        if (!FileHandles.TryGetValue((int) p0, out var stream))
+        if (!FileHandles.TryGetValue((int) hFile, out var stream))
         {
             return 0;
         }
         try
         {
-            var read = (uint) stream.Read(new System.Span<byte>(p1, (int) p2));
-            if (p3 != null)
+            var read = (uint) stream.Read(new System.Span<byte>(lpBuffer, (int) nNumberOfBytesToRead));
+            if (lpNumberOfBytesRead != null)
             {
-                *p3 = read;
+                *lpNumberOfBytesRead = read;
             }
             return 1;
         }
@@ -61,18 +61,18 @@ internal partial class Module
             return 0;
         }
     }
-    public static unsafe int WriteFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4)
+    public static unsafe int WriteFile(void* hFile, void* lpBuffer, uint nNumberOfBytesToWrite, uint* lpNumberOfBytesWritten, _OVERLAPPED* lpOverlapped)
     {
-        if (!FileHandles.TryGetValue((int) p0, out var stream))
+        if (!FileHandles.TryGetValue((int) hFile, out var stream))
         {
             return 0;
         }
         try
         {
-            stream.Write(new System.ReadOnlySpan<byte>(p1, (int) p2));
-            if (p3 != null)
+            stream.Write(new System.ReadOnlySpan<byte>(lpBuffer, (int) nNumberOfBytesToWrite));
+            if (lpNumberOfBytesWritten != null)
             {
-                *p3 = p2;
+                *lpNumberOfBytesWritten = nNumberOfBytesToWrite;
             }
             return 1;
         }
@@ -81,35 +81,35 @@ internal partial class Module
             return 0;
         }
     }
-    public static unsafe int CloseHandle(void* p0)
+    public static unsafe int CloseHandle(void* hObject)
     {
-        if (!FileHandles.Remove((int) p0, out var stream))
+        if (!FileHandles.Remove((int) hObject, out var stream))
         {
             return 0;
         }
         stream.Dispose();
         return 1;
     }
-    public static unsafe sbyte * lstrcpyA(sbyte* p0, sbyte* p1)
+    public static unsafe sbyte * lstrcpyA(sbyte* lpString1, sbyte* lpString2)
     {
-        memcpy(p0, p1, strlen(p1) + 1);
-        return p0;
+        memcpy(lpString1, lpString2, strlen(lpString2) + 1);
+        return lpString1;
     }
-    // copies at most p2 - 1 characters and always ends the copy
-    public static unsafe sbyte * lstrcpynA(sbyte* p0, sbyte* p1, int p2)
+    // copies at most iMaxLength - 1 characters and always ends the copy
+    public static unsafe sbyte * lstrcpynA(sbyte* lpString1, sbyte* lpString2, int iMaxLength)
     {
         var i = 0;
-        for (; i < p2 - 1 && p1[i] != 0; i++)
+        for (; i < iMaxLength - 1 && lpString2[i] != 0; i++)
         {
-            p0[i] = p1[i];
+            lpString1[i] = lpString2[i];
         }
-        if (p2 > 0)
+        if (iMaxLength > 0)
         {
-            p0[i] = 0;
+            lpString1[i] = 0;
         }
-        return p0;
+        return lpString1;
     }
-    public static unsafe HINSTANCE__ * GetModuleHandleA(sbyte* p0)
+    public static unsafe HINSTANCE__ * GetModuleHandleA(sbyte* lpModuleName)
     {
         if (ModuleHandle == null)
         {

@@ -14,7 +14,7 @@ internal partial class Module
     static System.Collections.Generic.Dictionary<uint, System.Collections.Generic.Stack<int>> ArenaFree;
     static uint RandSeed = 1;
 
-    public static unsafe void* malloc(uint p0)
+    public static unsafe void* malloc(uint size)
     {
         if (ArenaTop == 0)
         {
@@ -26,32 +26,32 @@ internal partial class Module
             ArenaTop = ArenaBase;
             ArenaFree = new System.Collections.Generic.Dictionary<uint, System.Collections.Generic.Stack<int>>();
         }
-        var size = (p0 + 8 + 15) & ~15u;
+        var blockSize = (size + 8 + 15) & ~15u;
         int block;
-        if (ArenaFree.TryGetValue(size, out var list) && list.Count != 0)
+        if (ArenaFree.TryGetValue(blockSize, out var list) && list.Count != 0)
         {
             block = list.Pop();
         }
         else
         {
-            if ((long) ArenaTop + size > (long) ArenaBase + ArenaSize)
+            if (ArenaTop + blockSize > (long) ArenaBase + ArenaSize)
             {
                 return null;
             }
             block = ArenaTop;
-            ArenaTop += (int) size;
-            *(uint *) block = size;
+            ArenaTop += (int) blockSize;
+            *(uint *) block = blockSize;
         }
         ArenaBlocks++;
         return (void*) (block + 8);
     }
-    public static unsafe void free(void* p0)
+    public static unsafe void free(void* memblock)
     {
-        if (p0 == null)
+        if (memblock == null)
         {
             return;
         }
-        var block = (int) p0 - 8;
+        var block = (int) memblock - 8;
         var size = *(uint *) block;
         if (!ArenaFree.TryGetValue(size, out var list))
         {
@@ -61,36 +61,36 @@ internal partial class Module
         list.Push(block);
         ArenaBlocks--;
     }
-    public static unsafe void* @new(uint p0)
+    public static unsafe void* @new(uint size)
     {
-        return malloc(p0);
+        return malloc(size);
     }
-    public static unsafe void delete(void* p0)
+    public static unsafe void delete(void* ptr)
     {
-        free(p0);
+        free(ptr);
     }
-    public static unsafe void * memcpy(void * p0, void * p1, uint p2)
+    public static unsafe void * memcpy(void * dest, void * src, uint count)
     {
-        System.Buffer.MemoryCopy(p1, p0, p2, p2);
-        return p0;
+        System.Buffer.MemoryCopy(src, dest, count, count);
+        return dest;
     }
-    public static unsafe void * memset(void * p0, int p1, uint p2)
+    public static unsafe void * memset(void * dest, int c, uint count)
     {
-        System.Runtime.CompilerServices.Unsafe.InitBlockUnaligned(p0, (byte) p1, p2);
-        return p0;
+        System.Runtime.CompilerServices.Unsafe.InitBlockUnaligned(dest, (byte) c, count);
+        return dest;
     }
-    public static unsafe uint strlen(sbyte* p0)
+    public static unsafe uint strlen(sbyte* str)
     {
         uint length = 0;
-        while (p0[length] != 0)
+        while (str[length] != 0)
         {
             length++;
         }
         return length;
     }
-    public static void srand(uint p0)
+    public static void srand(uint seed)
     {
-        RandSeed = p0;
+        RandSeed = seed;
     }
     // 0 to 32767, from a linear congruential sequence
     public static int rand()
@@ -98,29 +98,29 @@ internal partial class Module
         RandSeed = RandSeed * 1103515245u + 12345u;
         return (int) (RandSeed >> 16 & 32767u);
     }
-    public static unsafe int time(int* p0)
+    public static unsafe int time(int* destTime)
     {
         var now = (int) System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-        if (p0 != null)
+        if (destTime != null)
         {
-            *p0 = now;
+            *destTime = now;
         }
         return now;
     }
-    public static double cos(double p0)
+    public static double cos(double x)
     {
-        return System.Math.Cos(p0);
+        return System.Math.Cos(x);
     }
-    public static double sin(double p0)
+    public static double sin(double x)
     {
-        return System.Math.Sin(p0);
+        return System.Math.Sin(x);
     }
-    public static double acos(double p0)
+    public static double acos(double x)
     {
-        return System.Math.Acos(p0);
+        return System.Math.Acos(x);
     }
-    public static double sqrt(double p0)
+    public static double sqrt(double x)
     {
-        return System.Math.Sqrt(p0);
+        return System.Math.Sqrt(x);
     }
 }

@@ -94,20 +94,20 @@ internal partial class Module
         }
         return 1;
     }
-    public static unsafe void PostQuitMessage(int p0)
+    public static unsafe void PostQuitMessage(int nExitCode)
     {
-        PostMessageA(null, 18u, (uint) p0, 0);
+        PostMessageA(null, 18u, (uint) nExitCode, 0);
     }
     // WM_CLOSE destroys the window
-    public static unsafe int DefWindowProcA(HWND__* p0, uint p1, uint p2, int p3)
+    public static unsafe int DefWindowProcA(HWND__* hWnd, uint Msg, uint wParam, int lParam)
     {
-        if (p1 == 16u)
+        if (Msg == 16u)
         {
-            DestroyWindow(p0);
+            DestroyWindow(hWnd);
         }
         return 0;
     }
-    public static unsafe int PeekMessageA(tagMSG* p0, HWND__* p1, uint p2, uint p3, uint p4)
+    public static unsafe int PeekMessageA(tagMSG* lpMsg, HWND__* hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg)
     {
         lock (MessageQueue)
         {
@@ -115,50 +115,50 @@ internal partial class Module
             {
                 return 0;
             }
-            var message = (p4 & 1u) != 0u ? MessageQueue.Dequeue() : MessageQueue.Peek();
-            memset(p0, 0, 28u);
+            var message = (wRemoveMsg & 1u) != 0u ? MessageQueue.Dequeue() : MessageQueue.Peek();
+            memset(lpMsg, 0, 28u);
             for (var i = 0; i < 4; i++)
             {
-                *(int *) ((nint) p0 + i * 4) = message[i];
+                *(int *) ((nint) lpMsg + i * 4) = message[i];
             }
-            *(uint *) ((nint) p0 + 16) = timeGetTime();
+            *(uint *) ((nint) lpMsg + 16) = timeGetTime();
             return 1;
         }
     }
-    public static unsafe int TranslateMessage(tagMSG* p0)
+    public static unsafe int TranslateMessage(tagMSG* lpMsg)
     {
         return 0;
     }
-    public static unsafe int DispatchMessageA(tagMSG* p0)
+    public static unsafe int DispatchMessageA(tagMSG* lpMsg)
     {
-        if (!WindowProcs.TryGetValue(*(int *) p0, out var proc))
+        if (!WindowProcs.TryGetValue(*(int *) lpMsg, out var proc))
         {
             return 0;
         }
-        return ((delegate*<HWND__*, uint, uint, int, int>) proc)((HWND__*) *(int *) p0, *(uint *) ((nint) p0 + 4), *(uint *) ((nint) p0 + 8), *(int *) ((nint) p0 + 12));
+        return ((delegate*<HWND__*, uint, uint, int, int>) proc)((HWND__*) *(int *) lpMsg, *(uint *) ((nint) lpMsg + 4), *(uint *) ((nint) lpMsg + 8), *(int *) ((nint) lpMsg + 12));
     }
     // tagWNDCLASSEXA: the 32-bit layout, but lpfnWndProc at +8 is 8 bytes wide (a code address does not fit 4):
     // +44 lpszClassName
-    public static unsafe ushort RegisterClassExA(tagWNDCLASSEXA* p0)
+    public static unsafe ushort RegisterClassExA(tagWNDCLASSEXA* lpWndClass)
     {
-        WindowClasses[new string((sbyte*) *(int *) ((nint) p0 + 44))] = *(nint *) ((nint) p0 + 8);
+        WindowClasses[new string((sbyte*) *(int *) ((nint) lpWndClass + 44))] = *(nint *) ((nint) lpWndClass + 8);
         return (ushort) WindowClasses.Count;
     }
-    public static unsafe int AdjustWindowRect(tagRECT* p0, uint p1, int p2)
+    public static unsafe int AdjustWindowRect(tagRECT* lpRect, uint dwStyle, int bMenu)
     {
         return 1;
     }
-    public static unsafe HWND__ * CreateWindowExA(uint p0, sbyte* p1, sbyte* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11)
+    public static unsafe HWND__ * CreateWindowExA(uint dwExStyle, sbyte* lpClassName, sbyte* lpWindowName, uint dwStyle, int X, int Y, int nWidth, int nHeight, HWND__* hWndParent, HMENU__* hMenu, HINSTANCE__* hInstance, void* lpParam)
     {
-        if (!WindowClasses.TryGetValue(new string(p1), out var proc))
+        if (!WindowClasses.TryGetValue(new string(lpClassName), out var proc))
         {
             return null;
         }
         var hWnd = (HWND__*) malloc(16u);
-        *(uint *) hWnd = p3;
-        *(int *) ((nint) hWnd + 4) = p6;
-        *(int *) ((nint) hWnd + 8) = p7;
-        *(int *) ((nint) hWnd + 12) = (int) StandInString(p2);
+        *(uint *) hWnd = dwStyle;
+        *(int *) ((nint) hWnd + 4) = nWidth;
+        *(int *) ((nint) hWnd + 8) = nHeight;
+        *(int *) ((nint) hWnd + 12) = (int) StandInString(lpWindowName);
         WindowProcs[(int) hWnd] = proc;
         WindowPrint(hWnd);
         var first = InputWindow == null;
@@ -170,47 +170,47 @@ internal partial class Module
         return hWnd;
     }
     // sends WM_DESTROY
-    public static unsafe int DestroyWindow(HWND__* p0)
+    public static unsafe int DestroyWindow(HWND__* hWnd)
     {
-        if (!WindowProcs.Remove((int) p0, out var proc))
+        if (!WindowProcs.Remove((int) hWnd, out var proc))
         {
             return 0;
         }
-        ((delegate*<HWND__*, uint, uint, int, int>) proc)(p0, 2u, 0u, 0);
+        ((delegate*<HWND__*, uint, uint, int, int>) proc)(hWnd, 2u, 0u, 0);
         return 1;
     }
-    public static unsafe int SetWindowTextA(HWND__* p0, sbyte* p1)
+    public static unsafe int SetWindowTextA(HWND__* hWnd, sbyte* lpString)
     {
-        free((void*) *(int *) ((nint) p0 + 12));
-        *(int *) ((nint) p0 + 12) = (int) StandInString(p1);
+        free((void*) *(int *) ((nint) hWnd + 12));
+        *(int *) ((nint) hWnd + 12) = (int) StandInString(lpString);
         return 1;
     }
     // GWL_STYLE (-16) only
-    public static unsafe int SetWindowLongA(HWND__* p0, int p1, int p2)
+    public static unsafe int SetWindowLongA(HWND__* hWnd, int nIndex, int dwNewLong)
     {
-        var old = *(int *) p0;
-        *(int *) p0 = p2;
+        var old = *(int *) hWnd;
+        *(int *) hWnd = dwNewLong;
         return old;
     }
     // SWP_NOSIZE (1) keeps the size
-    public static unsafe int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6)
+    public static unsafe int SetWindowPos(HWND__* hWnd, HWND__* hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags)
     {
-        if ((p6 & 1u) == 0u)
+        if ((uFlags & 1u) == 0u)
         {
-            *(int *) ((nint) p0 + 4) = p4;
-            *(int *) ((nint) p0 + 8) = p5;
+            *(int *) ((nint) hWnd + 4) = cx;
+            *(int *) ((nint) hWnd + 8) = cy;
         }
-        WindowPrint(p0);
+        WindowPrint(hWnd);
         return 1;
     }
-    public static int ShowCursor(int p0)
+    public static int ShowCursor(int bShow)
     {
-        CursorCount += p0 != 0 ? 1 : -1;
+        CursorCount += bShow != 0 ? 1 : -1;
         return CursorCount;
     }
-    public static unsafe int MessageBoxA(HWND__* p0, sbyte* p1, sbyte* p2, uint p3)
+    public static unsafe int MessageBoxA(HWND__* hWnd, sbyte* lpText, sbyte* lpCaption, uint uType)
     {
-        System.Console.Error.Write(new string(p2) + ": " + new string(p1) + "\n");
+        System.Console.Error.Write(new string(lpCaption) + ": " + new string(lpText) + "\n");
         return 1;
     }
 }

@@ -8,11 +8,11 @@ internal partial class Module
 }
 internal partial class Module
 {
-    public static uint timeBeginPeriod(uint p0)
+    public static uint timeBeginPeriod(uint uPeriod)
     {
         return 0u;
     }
-    public static uint timeEndPeriod(uint p0)
+    public static uint timeEndPeriod(uint uPeriod)
     {
         return 0u;
     }
@@ -24,11 +24,11 @@ internal partial class Module
     static System.Collections.Generic.Dictionary<int, System.IO.FileStream> MmioFiles = new System.Collections.Generic.Dictionary<int, System.IO.FileStream>();
 
     // reading only
-    public static unsafe HMMIO__ * mmioOpenA(sbyte* p0, _MMIOINFO* p1, uint p2)
+    public static unsafe HMMIO__ * mmioOpenA(sbyte* pszFileName, _MMIOINFO* pmmioinfo, uint fdwOpen)
     {
         try
         {
-            var stream = System.IO.File.OpenRead(new string(p0));
+            var stream = System.IO.File.OpenRead(new string(pszFileName));
             var hmmio = (HMMIO__*) malloc(4u);
             MmioFiles[(int) hmmio] = stream;
             return hmmio;
@@ -38,32 +38,32 @@ internal partial class Module
             return null;
         }
     }
-    public static unsafe uint mmioClose(HMMIO__* p0, uint p1)
+    public static unsafe uint mmioClose(HMMIO__* hmmio, uint fuClose)
     {
-        if (!MmioFiles.Remove((int) p0, out var stream))
+        if (!MmioFiles.Remove((int) hmmio, out var stream))
         {
             return 258u;
         }
         stream.Dispose();
-        free(p0);
+        free(hmmio);
         return 0u;
     }
-    public static unsafe int mmioRead(HMMIO__* p0, sbyte* p1, int p2)
+    public static unsafe int mmioRead(HMMIO__* hmmio, sbyte* pch, int cch)
     {
-        return MmioFiles[(int) p0].Read(new System.Span<byte>(p1, p2));
+        return MmioFiles[(int) hmmio].Read(new System.Span<byte>(pch, cch));
     }
-    public static unsafe int mmioSeek(HMMIO__* p0, int p1, int p2)
+    public static unsafe int mmioSeek(HMMIO__* hmmio, int lOffset, int iOrigin)
     {
-        return (int) MmioFiles[(int) p0].Seek(p1, (System.IO.SeekOrigin) p2);
+        return (int) MmioFiles[(int) hmmio].Seek(lOffset, (System.IO.SeekOrigin) iOrigin);
     }
-    // into the next chunk inside the parent: any, or with the id of p1 (MMIO_FINDCHUNK 0x10), or a RIFF chunk
-    // of p1's form type (MMIO_FINDRIFF 0x20); MMIOERR_CHUNKNOTFOUND (265) when there is none
-    public static unsafe uint mmioDescend(HMMIO__* p0, _MMCKINFO* p1, _MMCKINFO* p2, uint p3)
+    // into the next chunk inside the parent: any, or with the id of pmmcki (MMIO_FINDCHUNK 0x10), or a RIFF chunk
+    // of pmmcki's form type (MMIO_FINDRIFF 0x20); MMIOERR_CHUNKNOTFOUND (265) when there is none
+    public static unsafe uint mmioDescend(HMMIO__* hmmio, _MMCKINFO* pmmcki, _MMCKINFO* pmmckiParent, uint fuDescend)
     {
-        var stream = MmioFiles[(int) p0];
-        var end = p2 != null ? *(uint *) ((nint) p2 + 12) + *(uint *) ((nint) p2 + 4) : stream.Length;
+        var stream = MmioFiles[(int) hmmio];
+        var end = pmmckiParent != null ? *(uint *) ((nint) pmmckiParent + 12) + *(uint *) ((nint) pmmckiParent + 4) : stream.Length;
         var header = stackalloc uint[3];
-        var wanted = (p3 & 32u) != 0u ? 1179011410u : *(uint *) p1;
+        var wanted = (fuDescend & 32u) != 0u ? 1179011410u : *(uint *) pmmcki;
         while (stream.Position + 8 <= end && stream.Read(new System.Span<byte>(header, 8)) == 8)
         {
             var form = header[0] == 1179011410u || header[0] == 1414744396u;
@@ -71,13 +71,13 @@ internal partial class Module
             {
                 break;
             }
-            if ((p3 & 48u) == 0u || header[0] == wanted && ((p3 & 32u) == 0u || header[2] == *(uint *) ((nint) p1 + 8)))
+            if ((fuDescend & 48u) == 0u || header[0] == wanted && ((fuDescend & 32u) == 0u || header[2] == *(uint *) ((nint) pmmcki + 8)))
             {
-                *(uint *) p1 = header[0];
-                *(uint *) ((nint) p1 + 4) = header[1];
-                *(uint *) ((nint) p1 + 8) = form ? header[2] : 0u;
-                *(uint *) ((nint) p1 + 12) = (uint) stream.Position - (form ? 4u : 0u);
-                *(uint *) ((nint) p1 + 16) = 0u;
+                *(uint *) pmmcki = header[0];
+                *(uint *) ((nint) pmmcki + 4) = header[1];
+                *(uint *) ((nint) pmmcki + 8) = form ? header[2] : 0u;
+                *(uint *) ((nint) pmmcki + 12) = (uint) stream.Position - (form ? 4u : 0u);
+                *(uint *) ((nint) pmmcki + 16) = 0u;
                 return 0u;
             }
             stream.Position += (header[1] + 1u & ~1u) - (form ? 4u : 0u);
@@ -85,9 +85,9 @@ internal partial class Module
         return 265u;
     }
     // past the end of the chunk
-    public static unsafe uint mmioAscend(HMMIO__* p0, _MMCKINFO* p1, uint p2)
+    public static unsafe uint mmioAscend(HMMIO__* hmmio, _MMCKINFO* pmmcki, uint fuAscend)
     {
-        MmioFiles[(int) p0].Position = *(uint *) ((nint) p1 + 12) + (*(uint *) ((nint) p1 + 4) + 1u & ~1u);
+        MmioFiles[(int) hmmio].Position = *(uint *) ((nint) pmmcki + 12) + (*(uint *) ((nint) pmmcki + 4) + 1u & ~1u);
         return 0u;
     }
 }
