@@ -1,7 +1,7 @@
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 // Shared helpers: arena strings and 24-bit bitmaps with pixels as 0x00RRGGBB.
-internal static unsafe class T
+internal static unsafe class Helpers
 {
     public static sbyte* Str(string text)
     {

@@ -23,8 +23,8 @@ public unsafe class SoundTests
         writer.Write("data"u8);
         writer.Write(6);
         writer.Write(new byte[] { 1, 2, 3, 4, 5, 6 });
-        var path = System.IO.Path.Combine(T.Dir, "sound.wav");
-        System.IO.Directory.CreateDirectory(T.Dir);
+        var path = System.IO.Path.Combine(Helpers.Dir, "sound.wav");
+        System.IO.Directory.CreateDirectory(Helpers.Dir);
         System.IO.File.WriteAllBytes(path, wave.ToArray());
         return path;
     }
@@ -33,7 +33,7 @@ public unsafe class SoundTests
     public void AWaveFileOpensWithItsFormatAndSize()
     {
         var wave = Module.CWaveFileCtor((CWaveFile*) Module.malloc(148u));
-        Assert.Equal(0, Module.CWaveFileOpen(wave, T.Str(Wave()), null, 1u));
+        Assert.Equal(0, Module.CWaveFileOpen(wave, Helpers.Str(Wave()), null, 1u));
         var format = (byte*) Module.CWaveFileGetFormat(wave);
         Assert.Equal(new[] { 1, 1, 8000, 8 }, new int[] { *(short*) format, *(short*) (format + 2), *(int*) (format + 4), *(short*) (format + 14) });
         Assert.Equal(6u, Module.CWaveFileGetSize(wave));
@@ -44,11 +44,11 @@ public unsafe class SoundTests
         Assert.Equal(6, data[5]);
         Module.CWaveFileDtor(wave);
         var missing = Module.CWaveFileCtor((CWaveFile*) Module.malloc(148u));
-        Assert.True(Module.CWaveFileOpen(missing, T.Str(T.Dir + "/missing.wav"), null, 1u) < 0);
-        Assert.True(Module.CWaveFileOpen(missing, T.Str(T.Write("text.wav", "RIFF but not a wave")), null, 1u) < 0);
-        Assert.Equal(0, T.I(missing, 4));
+        Assert.True(Module.CWaveFileOpen(missing, Helpers.Str(Helpers.Dir + "/missing.wav"), null, 1u) < 0);
+        Assert.True(Module.CWaveFileOpen(missing, Helpers.Str(Helpers.Write("text.wav", "RIFF but not a wave")), null, 1u) < 0);
+        Assert.Equal(0, Helpers.I(missing, 4));
         Assert.Equal(0, Module.CWaveFileOpenFromMemory(missing, data, 6u, null, 1u));
-        Assert.Equal(new[] { 1, 6, (int) data, (int) data }, new[] { T.I(missing, 128), T.I(missing, 140), T.I(missing, 132), T.I(missing, 136) });
+        Assert.Equal(new[] { 1, 6, (int) data, (int) data }, new[] { Helpers.I(missing, 128), Helpers.I(missing, 140), Helpers.I(missing, 132), Helpers.I(missing, 136) });
         Assert.Equal(-2147467263, Module.CWaveFileOpenFromMemory(missing, data, 6u, null, 2u));
     }
 
@@ -59,7 +59,7 @@ public unsafe class SoundTests
         var sound = Module.DirectSoundCtor((DirectSound*) Module.malloc(16u));
         Assert.True(Module.DirectSoundCreate(sound, null));
         var wave = Module.CWaveFileCtor((CWaveFile*) Module.malloc(148u));
-        Module.CWaveFileOpen(wave, T.Str(Wave()), null, 1u);
+        Module.CWaveFileOpen(wave, Helpers.Str(Wave()), null, 1u);
         var copies = Module.DSoundBufferEXCtor((DSoundBufferEX*) Module.malloc(16u));
         Assert.True(Module.DSoundBufferEXCreate(copies, sound, wave, 3, true));
         for (var i = 0; i < 4; i++)
@@ -67,16 +67,16 @@ public unsafe class SoundTests
             Module.DSoundBufferEXPlay3D(copies, i, 2f, 3f, 4f, 5f, 6f);
         }
         Module.DSoundBufferEXSetDistance(copies, 5f, 50f);
-        var buffers = (DSoundBuffer*) T.I(copies, 0);
+        var buffers = (DSoundBuffer*) Helpers.I(copies, 0);
         for (var i = 0; i < 3; i++)
         {
             var buffer = (void*) *(int*) Module.DSoundBufferGetBuffer((DSoundBuffer*) ((nint) buffers + i * 44));
             var buffer3D = (void*) *(int*) Module.DSoundBufferGet3DBuffer((DSoundBuffer*) ((nint) buffers + i * 44));
-            Assert.Equal(new[] { 1, 0 }, new[] { T.I(buffer, 16), T.I(buffer, 20) });
-            Assert.Equal(new[] { i == 0 ? 3f : i, 2f, 3f, 4f, 5f, 6f, 5f, 50f }, new[] { T.F(buffer3D, 4), T.F(buffer3D, 8), T.F(buffer3D, 12), T.F(buffer3D, 16), T.F(buffer3D, 20), T.F(buffer3D, 24), T.F(buffer3D, 28), T.F(buffer3D, 32) });
-            Assert.Equal(6, *((byte*) T.I(buffer, 4) + 4 + 5));
+            Assert.Equal(new[] { 1, 0 }, new[] { Helpers.I(buffer, 16), Helpers.I(buffer, 20) });
+            Assert.Equal(new[] { i == 0 ? 3f : i, 2f, 3f, 4f, 5f, 6f, 5f, 50f }, new[] { Helpers.F(buffer3D, 4), Helpers.F(buffer3D, 8), Helpers.F(buffer3D, 12), Helpers.F(buffer3D, 16), Helpers.F(buffer3D, 20), Helpers.F(buffer3D, 24), Helpers.F(buffer3D, 28), Helpers.F(buffer3D, 32) });
+            Assert.Equal(6, *((byte*) Helpers.I(buffer, 4) + 4 + 5));
         }
-        Assert.Equal(1, T.I(copies, 12));
+        Assert.Equal(1, Helpers.I(copies, 12));
         Module.DSoundBufferEXRelease(copies);
         Module.DirectSoundDtor(sound);
         Module.CWaveFileDtor(wave);
