@@ -6,7 +6,7 @@ public unsafe class BitMapTests
     public void CreateFillsTheBitmapInfoHeader()
     {
         var bmp = Helpers.Bmp(5, 3);
-        var header = (byte*) Helpers.I(bmp, 16);
+        var header = (byte*) Helpers.IntAt(bmp, 16);
         Assert.Equal(new[] { 40, 5, 3 }, new[] { *(int*) header, *(int*) (header + 4), *(int*) (header + 8) });
         Assert.Equal(1, *(short*) (header + 12));
         Assert.Equal(24, *(short*) (header + 14));
@@ -149,8 +149,8 @@ public unsafe class BitMapTests
         Module.BitMapSetColorKey(bmp, 0x00FF00);
         var region = Module.BitMapCreateRegion(bmp);
         var covered = new System.Collections.Generic.List<(int, int)>();
-        var rects = (int*) Helpers.I(region, 4);
-        for (var r = 0; r < Helpers.I(region, 0); r++)
+        var rects = (int*) Helpers.IntAt(region, 4);
+        for (var r = 0; r < Helpers.IntAt(region, 0); r++)
         {
             for (var y = rects[r * 4 + 1]; y < rects[r * 4 + 3]; y++)
             {
@@ -174,8 +174,8 @@ public unsafe class BitMapTests
         }
         var dc = Module.GetDC(null);
         Module.BitMapDraw(bmp, dc, 10, 20, 8, 2, 0, 0, 4, 2, 0xCC0020u);
-        var pixels = (int*) Helpers.I(dc, 8);
-        var width = Helpers.I(dc, 0);
+        var pixels = (int*) Helpers.IntAt(dc, 8);
+        var width = Helpers.IntAt(dc, 0);
         Assert.Equal(7, pixels[20 * width + 10]);
         Assert.Equal(7, pixels[20 * width + 11]);
         Assert.Equal(0x300007, pixels[20 * width + 17]);

@@ -10,19 +10,19 @@ public unsafe class FrameworkTests
         Assert.True(Module.CFileOpenWrite(file, Helpers.Str(path), 0) != null);
         var data = stackalloc byte[] { 1, 2, 3, 4, 5 };
         uint count;
-        Assert.Equal(1, Module.WriteFile((void*) Helpers.I(file, 0), data, 5u, &count, null));
+        Assert.Equal(1, Module.WriteFile((void*) Helpers.IntAt(file, 0), data, 5u, &count, null));
         Assert.Equal(1, Module.CFileClose(file));
-        Assert.Equal(0, Helpers.I(file, 0));
+        Assert.Equal(0, Helpers.IntAt(file, 0));
         Assert.True(Module.CFileOpenRead(file, Helpers.Str(path), 0) != null);
-        Assert.Equal(5, Helpers.I(file, 8));
+        Assert.Equal(5, Helpers.IntAt(file, 8));
         var read = stackalloc byte[8];
-        Assert.Equal(1, Module.ReadFile((void*) Helpers.I(file, 0), read, 8u, &count, null));
+        Assert.Equal(1, Module.ReadFile((void*) Helpers.IntAt(file, 0), read, 8u, &count, null));
         Assert.Equal(5u, count);
         Assert.Equal(5, read[4]);
         Module.CFileDtor(file);
-        Assert.Equal(0, Helpers.I(file, 0));
+        Assert.Equal(0, Helpers.IntAt(file, 0));
         Assert.True(Module.CFileOpenWrite(file, Helpers.Str(path), 1) != null);
-        Assert.Equal(0, Helpers.I(file, 8));
+        Assert.Equal(0, Helpers.IntAt(file, 8));
         System.IO.File.Delete(path + ".txt");
         Assert.True(Module.CFileOpenWrite(file, Helpers.Str(path + ".txt"), 1) != null);
         Module.CFileClose(file);
@@ -76,7 +76,7 @@ public unsafe class FrameworkTests
         *(float*) ((nint) obj + 44) = 4f;
         D3DXVECTOR3 normal;
         Module.CObjectGetNormal(obj, &normal);
-        Assert.Equal(new[] { 0.6f, 0f, 0.8f }, new[] { Helpers.F(&normal, 0), Helpers.F(&normal, 4), Helpers.F(&normal, 8) });
+        Assert.Equal(new[] { 0.6f, 0f, 0.8f }, new[] { Helpers.FloatAt(&normal, 0), Helpers.FloatAt(&normal, 4), Helpers.FloatAt(&normal, 8) });
         *(float*) ((nint) obj + 44) = 0f;
         *(float*) ((nint) obj + 24) = 0f;
         Assert.True(Module.CObjectGetInverse(obj, &inverse) == null);
@@ -87,12 +87,12 @@ public unsafe class FrameworkTests
     {
         var view = (CView*) Module.malloc(264u);
         Module.CViewSetProjection(view, 90f, 640, 480, 1f, 101f);
-        Assert.Equal(0.75f, Helpers.F(view, 200), 5);
-        Assert.Equal(1f, Helpers.F(view, 220), 5);
-        Assert.Equal(1.01f, Helpers.F(view, 240), 5);
-        Assert.Equal(1f, Helpers.F(view, 244));
-        Assert.Equal(-1.01f, Helpers.F(view, 256), 5);
-        Assert.Equal(0f, Helpers.F(view, 260));
+        Assert.Equal(0.75f, Helpers.FloatAt(view, 200), 5);
+        Assert.Equal(1f, Helpers.FloatAt(view, 220), 5);
+        Assert.Equal(1.01f, Helpers.FloatAt(view, 240), 5);
+        Assert.Equal(1f, Helpers.FloatAt(view, 244));
+        Assert.Equal(-1.01f, Helpers.FloatAt(view, 256), 5);
+        Assert.Equal(0f, Helpers.FloatAt(view, 260));
     }
 
     [Fact]
@@ -102,8 +102,8 @@ public unsafe class FrameworkTests
         Assert.Equal(0xFFFF0080u, Module.ColorToArgb(Module.ColorCtor(&c, 1.5f, -0.2f, 0.5f, 1f)));
         Assert.Equal(0u, Module.ColorToArgb(Module.ColorCtor(&c, 0f, 0f, 0f, 0f)));
         Module.ColorCtor(&c, 0x80FF4020u);
-        Assert.Equal(1f, Helpers.F(&c, 0));
-        Assert.Equal(128f / 255f, Helpers.F(&c, 12), 5);
+        Assert.Equal(1f, Helpers.FloatAt(&c, 0));
+        Assert.Equal(128f / 255f, Helpers.FloatAt(&c, 12), 5);
         Assert.Equal(0x80FF4020u, Module.ColorToArgb(&c));
     }
 

@@ -40,11 +40,11 @@ internal static unsafe class Helpers
         var p = Module.BitMapGetBits(bmp) + (y * Module.BitMapGetWidth(bmp) + x) * 3;
         return p[0] | p[1] << 8 | p[2] << 16;
     }
-    public static float F(void* p, int offset)
+    public static float FloatAt(void* p, int offset)
     {
         return *(float*) ((nint) p + offset);
     }
-    public static int I(void* p, int offset)
+    public static int IntAt(void* p, int offset)
     {
         return *(int*) ((nint) p + offset);
     }
@@ -66,7 +66,7 @@ internal static unsafe class Helpers
     }
     public static IDirect3DDevice9* Device(DirectGraphics* graphics)
     {
-        return (IDirect3DDevice9*) I(graphics, 52);
+        return (IDirect3DDevice9*) IntAt(graphics, 52);
     }
     // an Appli as the start makes it, fed by InputLine instead of standard input, with an empty queue
     public static Appli* Appli()

@@ -11,11 +11,11 @@ public unsafe class SceneTests
         if (appli == null)
         {
             appli = Helpers.Appli();
-            system = (SYSTEM_DATA*) Helpers.I(appli, 504);
+            system = (SYSTEM_DATA*) Helpers.IntAt(appli, 504);
         }
         Module.AppliSetScene(appli, No);
         *(int*) ((nint) system + 1856) = 0;
-        return (byte*) Helpers.I(appli, 508);
+        return (byte*) Helpers.IntAt(appli, 508);
     }
     // the buttons going down on pad 0 this frame (pad 1 for buttons past 19)
     static void Press(params int[] buttons)
@@ -26,7 +26,7 @@ public unsafe class SceneTests
             *((byte*) system + 172 + button) = 3;
         }
     }
-    static int Next => Helpers.I(system, 1848);
+    static int Next => Helpers.IntAt(system, 1848);
 
     [Fact]
     public void EveryScenesIgnoresInputWhileWaiting()
@@ -39,7 +39,7 @@ public unsafe class SceneTests
             Module.AppliUpdate(appli);
             Module.InputLine("");
             Assert.Equal(no, Next);
-            Assert.Equal(1, Helpers.I(system, 1856));
+            Assert.Equal(1, Helpers.IntAt(system, 1856));
         }
     }
 
@@ -52,7 +52,7 @@ public unsafe class SceneTests
         *(float*) ((nint) system + 28) = 5f;
         Module.OPUpdate((OP*) op, system);
         Assert.Equal(new[] { 1, 4 }, new int[] { op[4 + 32], op[4 + 33] });
-        Assert.Equal(10f, Helpers.F(op, 4 + 24));
+        Assert.Equal(10f, Helpers.FloatAt(op, 4 + 24));
         Press();
         for (var i = 0; i < 3; i++)
         {
@@ -63,8 +63,8 @@ public unsafe class SceneTests
         Assert.Equal(1, Next);
         Press(15);
         Scene(0);
-        Module.OPUpdate((OP*) Helpers.I(appli, 508), system);
-        Assert.Equal(0, ((byte*) Helpers.I(appli, 508))[4 + 32]);
+        Module.OPUpdate((OP*) Helpers.IntAt(appli, 508), system);
+        Assert.Equal(0, ((byte*) Helpers.IntAt(appli, 508))[4 + 32]);
     }
 
     [Fact]
@@ -73,11 +73,11 @@ public unsafe class SceneTests
         var menu = Scene(1);
         Press(0);
         Module.SystemMenuUpdate((SystemMenu*) menu, system);
-        Assert.Equal(3, Helpers.I(menu, 484));
-        Assert.Equal(30f, Helpers.F(menu, 76 + 24));
+        Assert.Equal(3, Helpers.IntAt(menu, 484));
+        Assert.Equal(30f, Helpers.FloatAt(menu, 76 + 24));
         Press(1);
         Module.SystemMenuUpdate((SystemMenu*) menu, system);
-        Assert.Equal(1, Helpers.I(menu, 484));
+        Assert.Equal(1, Helpers.IntAt(menu, 484));
         var confirms = new[] { 4, 7, 8 };
         for (var item = 1; item <= 3; item++)
         {
@@ -96,7 +96,7 @@ public unsafe class SceneTests
         *(int*) ((nint) system + 1840) = 2;
         Press(0);
         Module.COptionUpdate((COption*) option, system);
-        Assert.Equal(3, Helpers.I(option, 1744));
+        Assert.Equal(3, Helpers.IntAt(option, 1744));
         Press(7);
         Module.COptionUpdate((COption*) option, system);
         Assert.Equal(1, Next);
@@ -106,7 +106,7 @@ public unsafe class SceneTests
             Press(button);
             Module.COptionUpdate((COption*) option, system);
         }
-        Assert.Equal(new[] { 1, 1, 1, 3 }, new[] { Helpers.I(option, 1744), Helpers.I(option, 1748), Helpers.I(option, 1752), Next });
+        Assert.Equal(new[] { 1, 1, 1, 3 }, new[] { Helpers.IntAt(option, 1744), Helpers.IntAt(option, 1748), Helpers.IntAt(option, 1752), Next });
         *(float*) ((nint) system + 28) = 0f;
         Module.FrameDraws.Clear();
         Module.COptionRenderText((COption*) option, system);
@@ -117,7 +117,7 @@ public unsafe class SceneTests
         Assert.Equal("text 130 156 c86464ff EASY", Module.FrameDraws[7]);
         Press(4);
         Module.COptionUpdate((COption*) option, system);
-        Assert.Equal(new[] { 1, 0 }, new[] { Next, Helpers.I(system, 1840) });
+        Assert.Equal(new[] { 1, 0 }, new[] { Next, Helpers.IntAt(system, 1840) });
     }
 
     [Fact]
@@ -126,21 +126,21 @@ public unsafe class SceneTests
         var select = Scene(2);
         Press(0);
         Module.CCharSelectUpdate((CCharSelect*) select, system);
-        Assert.Equal(22, Helpers.I(select, 8240));
+        Assert.Equal(22, Helpers.IntAt(select, 8240));
         Press(7);
         Module.CCharSelectUpdate((CCharSelect*) select, system);
         Assert.Equal(1, Next);
         *(int*) ((nint) system + 1848) = 2;
         Press(1);
         Module.CCharSelectUpdate((CCharSelect*) select, system);
-        Assert.Equal(0, Helpers.I(select, 8240));
+        Assert.Equal(0, Helpers.IntAt(select, 8240));
         *(int*) (select + 8240) = 3;
         Press(2);
         Module.CCharSelectUpdate((CCharSelect*) select, system);
-        Assert.Equal(1, Helpers.I(select, 8244 + 3 * 4));
+        Assert.Equal(1, Helpers.IntAt(select, 8244 + 3 * 4));
         Press(3);
         Module.CCharSelectUpdate((CCharSelect*) select, system);
-        Assert.Equal(new[] { 0, 0 }, new[] { Helpers.I(select, 8244 + 3 * 4), Helpers.I(select, 8244 + 4 * 4) });
+        Assert.Equal(new[] { 0, 0 }, new[] { Helpers.IntAt(select, 8244 + 3 * 4), Helpers.IntAt(select, 8244 + 4 * 4) });
         *(int*) (select + 8240) = 21;
         Press(8);
         Module.CCharSelectUpdate((CCharSelect*) select, system);
@@ -157,7 +157,7 @@ public unsafe class SceneTests
         var result = Scene(5);
         Press(1 + 40);
         Module.CResultUpdate((CResult*) result, system);
-        Assert.Equal(2, Helpers.I(result, 404));
+        Assert.Equal(2, Helpers.IntAt(result, 404));
         for (var item = 1; item <= 3; item++)
         {
             *(int*) ((nint) system + 1848) = 5;
@@ -168,6 +168,6 @@ public unsafe class SceneTests
         }
         Press(0);
         Module.CResultUpdate((CResult*) result, system);
-        Assert.Equal(2, Helpers.I(result, 404));
+        Assert.Equal(2, Helpers.IntAt(result, 404));
     }
 }

@@ -46,9 +46,9 @@ public unsafe class SoundTests
         var missing = Module.CWaveFileCtor((CWaveFile*) Module.malloc(148u));
         Assert.True(Module.CWaveFileOpen(missing, Helpers.Str(Helpers.Dir + "/missing.wav"), null, 1u) < 0);
         Assert.True(Module.CWaveFileOpen(missing, Helpers.Str(Helpers.Write("text.wav", "RIFF but not a wave")), null, 1u) < 0);
-        Assert.Equal(0, Helpers.I(missing, 4));
+        Assert.Equal(0, Helpers.IntAt(missing, 4));
         Assert.Equal(0, Module.CWaveFileOpenFromMemory(missing, data, 6u, null, 1u));
-        Assert.Equal(new[] { 1, 6, (int) data, (int) data }, new[] { Helpers.I(missing, 128), Helpers.I(missing, 140), Helpers.I(missing, 132), Helpers.I(missing, 136) });
+        Assert.Equal(new[] { 1, 6, (int) data, (int) data }, new[] { Helpers.IntAt(missing, 128), Helpers.IntAt(missing, 140), Helpers.IntAt(missing, 132), Helpers.IntAt(missing, 136) });
         Assert.Equal(-2147467263, Module.CWaveFileOpenFromMemory(missing, data, 6u, null, 2u));
     }
 
@@ -67,16 +67,16 @@ public unsafe class SoundTests
             Module.DSoundBufferEXPlay3D(copies, i, 2f, 3f, 4f, 5f, 6f);
         }
         Module.DSoundBufferEXSetDistance(copies, 5f, 50f);
-        var buffers = (DSoundBuffer*) Helpers.I(copies, 0);
+        var buffers = (DSoundBuffer*) Helpers.IntAt(copies, 0);
         for (var i = 0; i < 3; i++)
         {
             var buffer = (void*) *(int*) Module.DSoundBufferGetBuffer((DSoundBuffer*) ((nint) buffers + i * 44));
             var buffer3D = (void*) *(int*) Module.DSoundBufferGet3DBuffer((DSoundBuffer*) ((nint) buffers + i * 44));
-            Assert.Equal(new[] { 1, 0 }, new[] { Helpers.I(buffer, 16), Helpers.I(buffer, 20) });
-            Assert.Equal(new[] { i == 0 ? 3f : i, 2f, 3f, 4f, 5f, 6f, 5f, 50f }, new[] { Helpers.F(buffer3D, 4), Helpers.F(buffer3D, 8), Helpers.F(buffer3D, 12), Helpers.F(buffer3D, 16), Helpers.F(buffer3D, 20), Helpers.F(buffer3D, 24), Helpers.F(buffer3D, 28), Helpers.F(buffer3D, 32) });
-            Assert.Equal(6, *((byte*) Helpers.I(buffer, 4) + 4 + 5));
+            Assert.Equal(new[] { 1, 0 }, new[] { Helpers.IntAt(buffer, 16), Helpers.IntAt(buffer, 20) });
+            Assert.Equal(new[] { i == 0 ? 3f : i, 2f, 3f, 4f, 5f, 6f, 5f, 50f }, new[] { Helpers.FloatAt(buffer3D, 4), Helpers.FloatAt(buffer3D, 8), Helpers.FloatAt(buffer3D, 12), Helpers.FloatAt(buffer3D, 16), Helpers.FloatAt(buffer3D, 20), Helpers.FloatAt(buffer3D, 24), Helpers.FloatAt(buffer3D, 28), Helpers.FloatAt(buffer3D, 32) });
+            Assert.Equal(6, *((byte*) Helpers.IntAt(buffer, 4) + 4 + 5));
         }
-        Assert.Equal(1, Helpers.I(copies, 12));
+        Assert.Equal(1, Helpers.IntAt(copies, 12));
         Module.DSoundBufferEXRelease(copies);
         Module.DirectSoundDtor(sound);
         Module.CWaveFileDtor(wave);
